@@ -5,9 +5,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using ADODB;
-using TestStand.Database.Dialog;
 using NationalInstruments.TestStand.Interop.API;
-using DBOptions;
+using static TSDBOptions.DBOptions;
 using NationalInstruments.TestStand.Interop.UI;
 
 namespace TSDBOptions

@@ -149,7 +149,7 @@ namespace TSDBOptions
                 // Every statement after the parent reaches this branch.
                 if (isParentFound)
                 {
-                    if (mSelectedNodeContext.mSelectedStatement.mStatementType == StatementType.PreFormedStatement)
+                    if (mSelectedNodeContext.mSelectedStatement.mStatementType == (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_Procedure)
                     {
                         this.foreignKeyStatementCombobox.Items.Add(statement.mName);
                     }
@@ -1168,7 +1168,7 @@ namespace TSDBOptions
 
                 DBOptionsStatement statement = schema.Item(schemaIndex);
                 // Pre-formed statements are skipped; their columns are not checked here.
-                if (statement != statementToCheck && statement.mStatementType != StatementType.PreFormedStatement)
+                if (statement != statementToCheck && statement.mStatementType != (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_Procedure)
                 {
                     foreach (DBOptionsColumn column in statement)
                     {

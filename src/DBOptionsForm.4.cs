@@ -20,7 +20,7 @@ namespace TSDBOptions
 			{
 				// Table operation statements are skipped here, so for them the flag stays false
 				// and any error is cleared below.
-				if (mSelectedNodeContext.mSelectedStatement.mStatementType != (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_TableOperation) // For Table Operations, foreign key dependency error will be shown in table operation node loop
+				if (mSelectedNodeContext.mSelectedStatement.mStatementType != (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_Procedure) // For Table Operations, foreign key dependency error will be shown in table operation node loop
 				{
 					int selectedStatementIndex = mSelectedNodeContext.mSelectedStatementNode.Index;
 					DBOptionsSchema currentSchema = mSelectedNodeContext.mSelectedSchema;
@@ -322,7 +322,7 @@ namespace TSDBOptions
 				mSelectedNodeContext.mSelectedStatement.mExpectedProperties = DBOptionsUtility.SplitStringAndReturnArray(statementExpectedProperties.Text).ToList();
 				mSelectedNodeContext.mSelectedStatement.mPrecondition = statementPreconditionExprEdit.Text.Trim();
 				// Cursor settings are kept only for recordset statements.
-				if (mSelectedNodeContext.mSelectedStatement.mStatementType == (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_Recordset)
+				if (mSelectedNodeContext.mSelectedStatement.mStatementType == (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_RecordSet)
 				{
 					mSelectedNodeContext.mSelectedStatement.mCursorType = ComboboxUtility.GetComboBoxItemData(statementCursorTypeCombobox);
 					mSelectedNodeContext.mSelectedStatement.mCursorLocation = ComboboxUtility.GetComboBoxItemData(statementCursorLocationCombobox);
@@ -336,7 +336,7 @@ namespace TSDBOptions
 			{
 				mSelectedNodeContext.mSelectedStatement.mStatementType = ComboboxUtility.GetComboBoxItemData(statementTypeComboBox);
 
-				bool statementTypeIsRecordset = mSelectedNodeContext.mSelectedStatement.mStatementType == (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_Recordset;
+				bool statementTypeIsRecordset = mSelectedNodeContext.mSelectedStatement.mStatementType == (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_RecordSet;
 				UpdateEnabledStateOfControlsOnStatementTypeChange(statementTypeIsRecordset, statementTypeIsRecordset && mSelectedNodeContext.mSelectedSchema.mAllowEditing);
 
 				// The read-only lock type error matters only while the lock type control is
@@ -447,16 +447,16 @@ namespace TSDBOptions
 				int columnType = ComboboxUtility.GetComboBoxItemData(columnTypeCombobox);
 
 				// Only date/time and floating point columns take a format.
-				bool columnTypeHasFormat = columnType == (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_DateTime || columnType == (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_FloatingPoint;
+				bool columnTypeHasFormat = columnType == (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_DateTime || columnType == (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_Binary;
 				// Allow input of format only for data types that support a format
 				columnFormatCombobox.Enabled = columnTypeHasFormat;
 				columnFormatLabel.Enabled = columnTypeHasFormat;
 
 				switch (columnType)
 				{
-					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_String:
-					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_WideString:
-					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_FloatingPoint:
+					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_Bstr:
+					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_VarChar:
+					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_GUID:
 					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_Binary:
 						columnSizeCombobox.Enabled = true;
 						columnSizeLabel.Enabled = true;
@@ -506,13 +506,13 @@ namespace TSDBOptions
 		private void CheckGuidKeyDataType()
 		{
 			// Validate if column data type is correct for GUID key
-			if (ComboboxUtility.GetComboBoxItemData(columnPrimaryKeyTypeCombobox) == (int)DBOptions.DBOptionsKeyTypes.DBOptionsKeyType_GUID)
+			if (ComboboxUtility.GetComboBoxItemData(columnPrimaryKeyTypeCombobox) == (int)DBOptions.DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_StoreGuid)
 			{
 				int columnType = ComboboxUtility.GetComboBoxItemData(columnTypeCombobox);
 				switch (columnType)
 				{
-					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_String:
-					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_WideString:
+					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_Bstr:
+					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_VarChar:
 					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_Binary:
 						break;
 					default:
@@ -574,10 +574,10 @@ namespace TSDBOptions
 			// The value expression is available when neither key is checked, for an automatic
 			// input and output primary key of a table operation, or for an expression key type.
 			return (!primaryKeyChecked && !foreignKeyChecked) || 
-				(primaryKeyChecked && mSelectedNodeContext.mSelectedColumn.mPrimaryKeyType == (int)DBOptions.DBOptionsKeyTypes.DBOptionsKeyType_Automatic &&
-				mSelectedNodeContext.mSelectedStatement.mStatementType == (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_TableOperation &&
-				mSelectedNodeContext.mSelectedColumn.mColumnDirection == (int)DBOptions.DBOptionsColumnDirections.DBOptionsColumnDirection_InputAndOutput) ||
-				(mSelectedNodeContext.mSelectedColumn.mPrimaryKeyType == (int)DBOptions.DBOptionsKeyTypes.DBOptionsKeyType_Expression);
+				(primaryKeyChecked && mSelectedNodeContext.mSelectedColumn.mPrimaryKeyType == (int)DBOptions.DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_AutoGenerated &&
+				mSelectedNodeContext.mSelectedStatement.mStatementType == (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_Procedure &&
+				mSelectedNodeContext.mSelectedColumn.mColumnDirection == (int)DBOptions.DBOptionsColumnDirections.DBOptionsColumnDirection_InOut) ||
+				(mSelectedNodeContext.mSelectedColumn.mPrimaryKeyType == (int)DBOptions.DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_UseExpression);
 		}
 
 		// Multiple primary keys are invalid. So, if any other column in the statement (excluding the current column) has primary key checked, warn the user. 
@@ -588,16 +588,16 @@ namespace TSDBOptions
 			bool isMultiplePrimaryKeyFound = false;
 
 			// A column without a key type cannot collide, so it returns false without scanning.
-			if (selectedColumn.mPrimaryKeyType != (int)DBOptions.DBOptionsKeyTypes.DBOptionsKeyType_None)
+			if (selectedColumn.mPrimaryKeyType != (int)DBOptions.DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_NotKey)
 			{
 				foreach (DBOptionsColumn column in mSelectedNodeContext.mSelectedStatement)
 				{
-					if (column != selectedColumn && column.mPrimaryKeyType != (int)DBOptions.DBOptionsKeyTypes.DBOptionsKeyType_None)
+					if (column != selectedColumn && column.mPrimaryKeyType != (int)DBOptions.DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_NotKey)
 					{
 						isMultiplePrimaryKeyFound = true;
 						// The selected column's key is reset and a warning is shown for each other
 						// key column found.
-						selectedColumn.mPrimaryKeyType = (int)DBOptions.DBOptionsKeyTypes.DBOptionsKeyType_None;
+						selectedColumn.mPrimaryKeyType = (int)DBOptions.DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_NotKey;
 						selectedColumn.mPrimaryKeyStatementText = "";
 						DBOptionsUtility.ShowErrorMessageBox(mEngine, DBOptionsUtility.Translate(mEngine, MULTIPLE_PRIMARY_KEY_WARNING, column.mName, selectedColumn.mName), null, MessageBoxIcon.Warning);
 					}
@@ -611,16 +611,16 @@ namespace TSDBOptions
 			if (mSelectedNodeContext.mSelectedColumn != null && !mPrimaryKeyCheckStateChanging)
 			{
 				int primaryKeyType = ComboboxUtility.GetComboBoxItemData(columnPrimaryKeyTypeCombobox);
-				if (primaryKeyType != (int)DBOptions.DBOptionsKeyTypes.DBOptionsKeyType_None)
+				if (primaryKeyType != (int)DBOptions.DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_NotKey)
 				{
 					CheckGuidKeyDataType();
 
 					mSelectedNodeContext.mSelectedColumn.mPrimaryKeyType = primaryKeyType;
 					// Only SQL command, ADO command and stored procedure key types use command
 					// text, so for the rest it is cleared.
-					bool primaryKeyTypeIsNotCommand = primaryKeyType != (int)DBOptions.DBOptionsKeyTypes.DBOptionsKeyType_SQLCommand &&
-						primaryKeyType != (int)DBOptions.DBOptionsKeyTypes.DBOptionsKeyType_ADOCommand &&
-						primaryKeyType != (int)DBOptions.DBOptionsKeyTypes.DBOptionsKeyType_StoredProcedure;
+					bool primaryKeyTypeIsNotCommand = primaryKeyType != (int)DBOptions.DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_GetValueFromStatement &&
+						primaryKeyType != (int)DBOptions.DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_GetValueFromStoredProcReturnValue &&
+						primaryKeyType != (int)DBOptions.DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_GetValueFromStoredProc;
 					if (primaryKeyTypeIsNotCommand)
 					{
 						columnPrimaryKeyCmdText.Text = "";

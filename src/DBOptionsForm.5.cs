@@ -124,7 +124,7 @@ namespace TSDBOptions
 			// first such column is enough.
 			if (mDBDialogDataUtility.GetDBOptionsLogging().mUseOnTheFlyLogging )
 			{
-				if (statement.mStatementType == StatementType.StatementType_SelectOrCallableRecordSet && statement.mLockType == LockType.LockType_ReadOnly)
+				if (statement.mStatementType == (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_RecordSet && statement.mLockType == (int)DBOptions.DBOptionsLockTypes.DBOptionsLockType_ReadOnly)
 				{
 					foreach (DBOptionsStatement stmt in schema)
 					{
@@ -218,7 +218,7 @@ namespace TSDBOptions
 				//Its value should not reset to false.
 				if (usesStoredProcedure == false)
 				{
-					if (column.mPrimaryKeyType == PrimaryKeyType.PrimaryKeyType_NotAKey)
+					if (column.mPrimaryKeyType == (int)DBOptions.DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_NotKey)
 					{
 						if (!string.IsNullOrEmpty(column.mForeignKeyStatementName))
 						{
@@ -228,8 +228,8 @@ namespace TSDBOptions
 							// not start with INSERT, is treated as a stored procedure. A column
 							// whose foreign key names its own statement then marks the schema as
 							// using stored procedures.
-							if (statement.mStatementType == StatementType.StatementType_OnExecution ||
-									(statement.mStatementType == StatementType.StatementType_Insert &&
+							if (statement.mStatementType == (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_Procedure ||
+									(statement.mStatementType == (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_Command &&
 									!stmt.StartsWith(INSERT, StringComparison.OrdinalIgnoreCase)))
 							{
 								// The foreign key statement is a stored procedure.
@@ -248,8 +248,8 @@ namespace TSDBOptions
 								foreach (DBOptionsStatement stmtInSchema in schema)
 								{
 									stmt = DBConnectionStringUtility.TrimDoubleQuotes(stmtInSchema.mStatementText);
-									if ((stmtInSchema.mStatementType == StatementType.StatementType_OnExecution ||
-											(stmtInSchema.mStatementType == StatementType.StatementType_Insert &&
+									if ((stmtInSchema.mStatementType == (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_Procedure ||
+											(stmtInSchema.mStatementType == (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_Command &&
 											!stmt.StartsWith(INSERT, StringComparison.OrdinalIgnoreCase))) &&
 											column.mForeignKeyStatementName == stmtInSchema.mName)
 									{
@@ -257,7 +257,7 @@ namespace TSDBOptions
 										// recordset marks the schema as using stored procedures;
 										// the first statement with a matching name ends the search
 										// either way.
-										if (stmtInSchema.mResultType == ReturnType.ReturnType_Recordset)
+										if (stmtInSchema.mResultType == (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_RecordSet)
 										{
 											// The foreign key statement is a stored procedure.
 											// Oracle requires the use of stored procedures to output rows .
@@ -301,7 +301,7 @@ namespace TSDBOptions
 
 			// The Oracle binary warning applies only when handles are shared and logging is either
 			// on-the-fly or without transaction processing.
-			if (column.mColumnType == ColumnType.ColumnType_Binary && logging.mDatabaseManagementSystem == "Oracle" && logging.mShareHandles)
+			if (column.mColumnType == (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_Binary && logging.mDatabaseManagementSystem == "Oracle" && logging.mShareHandles)
 			{
 				if (logging.mUseOnTheFlyLogging || !logging.mUseTransactionProcessing)
 				{
@@ -438,7 +438,7 @@ namespace TSDBOptions
 				// and in SetFocusOnControl.
 				this.SetNewFocusOnTab(1, errorDetail.ErrorControl);
 			}
-			else if (tab == DBOptionsTab.DBOptionsTab_LoggingOptions)
+			else if (tab == DBOptionsTab.DBOptionsTab_Logging)
 			{
 				this.SetNewFocusOnTab(0, mErrorDisplayUtility.LoggingOptionsErrorDetailsList[index].ErrorControl);
 			}
@@ -589,7 +589,7 @@ namespace TSDBOptions
 			{
 				// The types-to-log dialog is given whether the statement applies Before Execute,
 				// taken from the apply-to combobox.
-				bool isStatementStateInUI = (ComboboxUtility.GetComboBoxItemData(this.statementApplyToCombobox) == (int)StatementStates.StatementState_BeforeExecute);
+				bool isStatementStateInUI = (ComboboxUtility.GetComboBoxItemData(this.statementApplyToCombobox) == (int)DBOptions.DBOptionsResultTypes.DBOptionsResultType_Step);
 				string typesToLogStrLine = this.statementTypesToLog.Text;
 				using (TreeViewDialog treeViewDialog =  new TreeViewDialog(mEngine, null, typesToLogStrLine, false, isStatementStateInUI))
 				{
@@ -745,11 +745,11 @@ namespace TSDBOptions
 		{
 			// For these column types an empty or non-positive size is warned about after it is
 			// reset.
-			bool isExceedingLimit = mSelectedNodeContext.mSelectedColumn.mColumnType == ColumnType.ColumnType_Char ||
-									mSelectedNodeContext.mSelectedColumn.mColumnType == ColumnType.ColumnType_Null ||
-									mSelectedNodeContext.mSelectedColumn.mColumnType == ColumnType.ColumnType_Binary ||
-									mSelectedNodeContext.mSelectedColumn.mColumnType == ColumnType.ColumnType_Text ||
-									mSelectedNodeContext.mSelectedColumn.mColumnType == ColumnType.ColumnType_Varchar;
+			bool isExceedingLimit = mSelectedNodeContext.mSelectedColumn.mColumnType == (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_Bstr ||
+									mSelectedNodeContext.mSelectedColumn.mColumnType == (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_GUID ||
+									mSelectedNodeContext.mSelectedColumn.mColumnType == (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_Binary ||
+									mSelectedNodeContext.mSelectedColumn.mColumnType == (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_Bstr ||
+									mSelectedNodeContext.mSelectedColumn.mColumnType == (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_VarChar;
 
 			if (this.columnSizeCombobox.Text.Length != 0)
 			{

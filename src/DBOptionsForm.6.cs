@@ -301,7 +301,7 @@ namespace TSDBOptions
             int columnDirection = ComboboxUtility.GetComboBoxItemData(columnDirectionCombobox);
             // Only an input column evaluates an expression, so its label reads "Expression". Any
             // other direction is labelled "Value".
-            bool directionReturnValue = (columnDirection == (Int32)TSDB_COLUMN_DIRECTION_CONSTANTS.TSDB_CD_INPUT);
+            bool directionReturnValue = (columnDirection == (Int32)DBOptions.DBOptionsColumnDirections.DBOptionsColumnDirection_Input);
 
             mSelectedNodeContext.mSelectedColumn.mColumnDirection = columnDirection;
 

@@ -64,6 +64,17 @@ namespace TSDBOptions
             DBMSTypes_MySQL,
             DBMSTypes_Sybase
         }
+
+        /// <summary>
+        /// The slots of the restriction array given to Connection.OpenSchema, in ADO's order.
+        /// </summary>
+        internal enum AdSchemaColumns
+        {
+            adSchemaColumns_TableCatalog,
+            adSchemaColumns_TableSchema,
+            adSchemaColumns_TableName,
+            adSchemaColumns_TableType
+        }
         #endregion
 
         #region SQL Language Statements
@@ -236,7 +247,7 @@ namespace TSDBOptions
         internal static string GetTSDatatypeString(int type, Engine engine)
         {
             string typeString = null;
-            List<ComboboxData> listOfTypePairs = DBOptionsUtility.GetColumnTypePairs(engine);
+            ComboboxData[] listOfTypePairs = DBOptionsUtility.GetColumnTypePairs(engine);
 
             foreach (ComboboxData comboboxEntry in listOfTypePairs)
             {

@@ -42,7 +42,7 @@ namespace TSDBOptions
         DBOptionsSchema mSchema = null;
         string mConnectionString = null;
         Connection mConnection = null;
-        SQLStrings.DBMSTypes mDBMSType = SQLStrings.DBMSTypes.DBMSType_OTHER;
+        SQLStrings.DBMSTypes mDBMSType = SQLStrings.DBMSTypes.DBMSTypes_Unknown;
         ImageList mImageList = null;
         List<ListViewItem> mListViewItems = null;
         #endregion

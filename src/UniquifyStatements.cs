@@ -292,23 +292,23 @@ namespace TSDBOptions
             // defaults of a new DBOptionsStatement. When both are create-table statements,
             // statement 1's text wins.
             if ((mComparisonStatement1.mStatementType == mComparisonStatement2.mStatementType) &&
-                (mComparisonStatement1.mStatementType == DBOPTIONS_STATEMENTYPE.dbOptionsStatementCreateTable))
+                (mComparisonStatement1.mStatementType == (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_RecordSet))
             {
                 // Only do this when both statements are creation statements.
                 //
-                MergedStatement.mStatementType = DBOPTIONS_STATEMENTYPE.dbOptionsStatementCreateTable;
+                MergedStatement.mStatementType = (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_RecordSet;
                 MergedStatement.mStatementText = mComparisonStatement1.mStatementText;
             }
 
-            else if (mComparisonStatement1.mStatementType == DBOPTIONS_STATEMENTYPE.dbOptionsStatementCreateTable)
+            else if (mComparisonStatement1.mStatementType == (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_RecordSet)
             {
-                MergedStatement.mStatementType = DBOPTIONS_STATEMENTYPE.dbOptionsStatementCreateTable;
+                MergedStatement.mStatementType = (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_RecordSet;
                 MergedStatement.mStatementText = mComparisonStatement1.mStatementText;
             }
 
-            else if (mComparisonStatement2.mStatementType == DBOPTIONS_STATEMENTYPE.dbOptionsStatementCreateTable)
+            else if (mComparisonStatement2.mStatementType == (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_RecordSet)
             {
-                MergedStatement.mStatementType = DBOPTIONS_STATEMENTYPE.dbOptionsStatementCreateTable;
+                MergedStatement.mStatementType = (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_RecordSet;
                 MergedStatement.mStatementText = mComparisonStatement2.mStatementText;
             }
 
@@ -372,8 +372,8 @@ namespace TSDBOptions
             {
                 mColumnType = mComparisonColumn1.mColumnType;
             }
-            else if ((mComparisonColumn1.mColumnType == DBOPTIONS_COLUMNTYPE.dbOptionsColumnTypeUserDefined) ||
-                     (mComparisonColumn2.mColumnType == DBOPTIONS_COLUMNTYPE.dbOptionsColumnTypeUserDefined))
+            else if ((mComparisonColumn1.mColumnType == (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_Binary) ||
+                     (mComparisonColumn2.mColumnType == (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_Binary))
             {
                 mergeColumnTypeSuccess = false;
             }
@@ -385,18 +385,18 @@ namespace TSDBOptions
                 // AutoUnicodeSize.
                 switch (mComparisonColumn1.mColumnType)
                 {
-                    case DBOPTIONS_COLUMNTYPE.dbOptionsColumnTypeAutoUnicodeSize:
-                    case DBOPTIONS_COLUMNTYPE.dbOptionsColumnTypeReal:
+                    case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_VarChar:
+                    case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_DoublePrecision:
                         mColumnType = mComparisonColumn1.mColumnType;
                         break;
 
                     // A Guid yields to the other column's type.
-                    case DBOPTIONS_COLUMNTYPE.dbOptionsColumnTypeGuid:
+                    case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_GUID:
                         mColumnType = mComparisonColumn2.mColumnType;
                         break;
 
-                    case DBOPTIONS_COLUMNTYPE.dbOptionsColumnTypeText:
-                        if (mComparisonColumn2.mColumnType == DBOPTIONS_COLUMNTYPE.dbOptionsColumnTypeText)
+                    case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_Bstr:
+                        if (mComparisonColumn2.mColumnType == (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_Bstr)
                         {
                             mColumnType = mComparisonColumn1.mColumnType;
                         }
@@ -404,12 +404,12 @@ namespace TSDBOptions
                         {
                             // Text mixed with any other non-user-defined type widens to
                             // AutoUnicodeSize.
-                            mColumnType = DBOPTIONS_COLUMNTYPE.dbOptionsColumnTypeAutoUnicodeSize;
+                            mColumnType = (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_VarChar;
                         }
                         break;
 
-                    case DBOPTIONS_COLUMNTYPE.dbOptionsColumnTypeTime:
-                        if (mComparisonColumn2.mColumnType == DBOPTIONS_COLUMNTYPE.dbOptionsColumnTypeTime)
+                    case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_DateTime:
+                        if (mComparisonColumn2.mColumnType == (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_DateTime)
                         {
                             mColumnType = mComparisonColumn1.mColumnType;
                         }
@@ -417,25 +417,25 @@ namespace TSDBOptions
                         {
                             // Time mixed with any other non-user-defined type is stored as
                             // AutoUnicodeSize.
-                            mColumnType = DBOPTIONS_COLUMNTYPE.dbOptionsColumnTypeAutoUnicodeSize;
+                            mColumnType = (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_VarChar;
                         }
                         break;
 
                     default:
                         switch (mComparisonColumn2.mColumnType)
                         {
-                            case DBOPTIONS_COLUMNTYPE.dbOptionsColumnTypeAutoUnicodeSize:
-                            case DBOPTIONS_COLUMNTYPE.dbOptionsColumnTypeReal:
+                            case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_VarChar:
+                            case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_DoublePrecision:
                                 mColumnType = mComparisonColumn2.mColumnType;
                                 break;
 
-                            case DBOPTIONS_COLUMNTYPE.dbOptionsColumnTypeGuid:
+                            case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_GUID:
                                 mColumnType = mComparisonColumn1.mColumnType;
                                 break;
 
-                            case DBOPTIONS_COLUMNTYPE.dbOptionsColumnTypeText:
-                            case DBOPTIONS_COLUMNTYPE.dbOptionsColumnTypeTime:
-                                mColumnType = DBOPTIONS_COLUMNTYPE.dbOptionsColumnTypeAutoUnicodeSize;
+                            case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_Bstr:
+                            case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_DateTime:
+                                mColumnType = (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_VarChar;
                                 break;
 
                             // For the remaining pairs, the numerically larger enum value is taken

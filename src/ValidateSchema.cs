@@ -40,8 +40,8 @@ namespace TSDBOptions
             bool bRetVal = false;
             
             // get the table name from the statement - could be explicitly stated or could be the statement name
-            if ((int)SQLStrings.StatementType.StatementType_Direct == statement.mStatementType ||
-                (int)SQLStrings.StatementType.StatementType_Prepared == statement.mStatementType)
+            if ((int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_RecordSet == statement.mStatementType ||
+                (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_Command == statement.mStatementType)
             {
                 tablename = statement.TableName;
             }
@@ -129,8 +129,8 @@ namespace TSDBOptions
             int numColumns = 0;
             string sqlStatement = DBConnectionStringUtility.TrimDoubleQuotes(statement.mStatementText);
 
-            if ((int)SQLStrings.StatementType.StatementType_Direct == statement.mStatementType ||
-                (int)SQLStrings.StatementType.StatementType_Prepared == statement.mStatementType)
+            if ((int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_RecordSet == statement.mStatementType ||
+                (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_Command == statement.mStatementType)
             {
                 numColumns = SQLStrings.GetColumnNamesFromStatement(sqlStatement, ref columnNames);
             }
@@ -261,8 +261,8 @@ namespace TSDBOptions
             else if (numColumns != numDefinedColumns)
             {
                 // next check if it is a problem
-                if ((int)SQLStrings.StatementType.StatementType_Direct != statement.mStatementType ||
-                    (((int)SQLStrings.StatementType.StatementType_Direct == statement.mStatementType) && (numColumns < statement.Count)))
+                if ((int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_RecordSet != statement.mStatementType ||
+                    (((int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_RecordSet == statement.mStatementType) && (numColumns < statement.Count)))
                 {
                     Object objError1 = null;
                     string errorString = engine.GetResourceString("DATABASEOPTIONS", "NUMBER_OF_COLUMNS_MISMATCH",
@@ -312,7 +312,7 @@ namespace TSDBOptions
                 // Direct statements are checked by their defined column names, while other types
                 // use the names parsed earlier at the same index. This relies on the count checks
                 // above having kept columnNames at least as long as the defined columns.
-                if ((int)SQLStrings.StatementType.StatementType_Direct == statement.mStatementType)
+                if ((int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_RecordSet == statement.mStatementType)
                 {
                     columnName = column.mName;
                 }
@@ -354,7 +354,7 @@ namespace TSDBOptions
                                 // non-direct statements may differ from the tableName actually
                                 // queried.
                                 Object[] messageArgs = { column.mName, statement.TableName, 
-                                    GetDataTypeName(dataType), SQLStrings.GetTSDatatypeString((SQLStrings.ColumnTypes)column.mColumnType, engine)};
+                                    GetDataTypeName(dataType), SQLStrings.GetTSDatatypeString(column.mColumnType, engine)};
                                 Object objError1 = null;
 
                                 string errorString = engine.GetResourceString("DATABASEOPTIONS", "COLUMN_TYPE_MISMATCH",
@@ -709,7 +709,7 @@ namespace TSDBOptions
                             DBValidationError.ValidationMessageCategory errCategory = DBValidationError.ValidationMessageCategory.ValidationMessageCategory_WarningsOnly;
                             
                             // it could be a stored proc - in MySQL, it is possible that the table for sp might not exist.
-                            if ((int)SQLStrings.StatementType.StatementType_StoredProcedure == statement.mStatementType)
+                            if ((int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_Procedure == statement.mStatementType)
                             {
                                 // this is a spPrepare or spExecute
                                 errorString = engine.GetResourceString("DATABASEOPTIONS", "UNABLE_TO_VALIDATE_PROCEDURE",
@@ -737,7 +737,7 @@ namespace TSDBOptions
                             ValidateSQLTextForStatement(engine, statement, ref errors);
                             ValidateColumnsForStatement(engine, connection, tablename, statement, ref errors);
 
-                            if ((int)SQLStrings.StatementType.StatementType_StoredProcedure == statement.mStatementType &&
+                            if ((int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_Procedure == statement.mStatementType &&
                                 null != rsProcedures && !rsProcedures.EOF)
                             {
                                 // call ValidateStoredProcForStatement only if the DBMS supports adSchemaProcedures
