@@ -371,7 +371,7 @@ namespace TSDBOptions
 		/// <summary>
 		/// A .udl file is UTF-16 text: an [oledb] line, a comment line, then the connection string.
 		/// </summary>
-		private static string ReadUDLFile(string path)
+		internal static string ReadUDLFile(string path)
 		{
 			return File.ReadAllLines(path, Encoding.Unicode).First(line => line.Length > 0 && !line.StartsWith("[", StringComparison.Ordinal) && !line.StartsWith(";", StringComparison.Ordinal));
 		}
@@ -384,9 +384,13 @@ namespace TSDBOptions
 			string path = ChooseUDLFile(engine, "SAVE_UDL_FILE", SAVE_FILE_OPTIONS);
 			if (path.Length > 0)
 			{
-				File.WriteAllText(path, "[oledb]\r\n; Everything after this line is an OLE DB initstring\r\n" +
-						DBConnectionStringUtility.UnescapeString(connectionStringExpression, true) + "\r\n", Encoding.Unicode);
+				WriteUDLFile(path, DBConnectionStringUtility.UnescapeString(connectionStringExpression, true));
 			}
+		}
+
+		internal static void WriteUDLFile(string path, string connectionString)
+		{
+			File.WriteAllText(path, "[oledb]\r\n; Everything after this line is an OLE DB initstring\r\n" + connectionString + "\r\n", Encoding.Unicode);
 		}
 
 		internal static void ViewDatabaseHelper(Engine engine, SequenceContext sequenceContext, DBDialogDataUtility dialogData, string dbmsTypeName)

@@ -765,7 +765,7 @@ namespace TSDBOptions
                 }
             }
             // Take off the trailing comma
-            sqlString = sqlString.Remove(sqlString.Length - 3);
+            sqlString = sqlString.Remove(sqlString.Length - ("," + Environment.NewLine).Length);
 
             sqlString += ")";
 

@@ -9,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Text.RegularExpressions;
 using MySqlConnector;
 
 namespace ADODB
@@ -213,22 +214,29 @@ namespace ADODB
             return table;
         }
 
-        /// <summary>The provider's data types: TYPE_NAME, DATA_TYPE, COLUMN_SIZE, CREATE_PARAMS, BEST_MATCH.</summary>
+        /// <summary>
+        /// The provider's data types: TYPE_NAME as written in DDL, DATA_TYPE, COLUMN_SIZE (the largest
+        /// length for types that take one), CREATE_PARAMS ("max length" for those) and BEST_MATCH.
+        /// </summary>
         private DataTable ProviderTypes()
         {
-            DataTable types = mConnection.GetSchema("DataTypes");
             DataTable table = new DataTable();
             table.Columns.Add("TYPE_NAME", typeof(string));
             table.Columns.Add("DATA_TYPE", typeof(int));
             table.Columns.Add("COLUMN_SIZE", typeof(long));
             table.Columns.Add("CREATE_PARAMS", typeof(string));
             table.Columns.Add("BEST_MATCH", typeof(bool));
-            foreach (DataRow type in types.Rows)
+            foreach (DataRow type in mConnection.GetSchema("DataTypes").Rows)
             {
-                string name = Convert.ToString(type["TypeName"]);
-                string createFormat = Convert.ToString(type["CreateFormat"]);
-                table.Rows.Add(name, (int)ToAdoType(name.ToLowerInvariant(), name.ToLowerInvariant()), type["ColumnSize"],
-                    createFormat.Contains("{0}") ? "length" : (object)DBNull.Value, type["IsBestMatch"]);
+                string name = Convert.ToString(type["CreateFormat"]).Replace("({0},{1})", "").Replace("({0})", "");
+                bool takesLength = Regex.IsMatch(Convert.ToString(type["CreateParameters"]), "size|length");
+                long size = Convert.ToInt64(type["ColumnSize"]);
+                if (takesLength && size == 0)
+                {
+                    size = name.EndsWith("CHAR", StringComparison.Ordinal) && !name.StartsWith("VAR", StringComparison.Ordinal) || name == "BINARY" ? 255 : 65535;
+                }
+                table.Rows.Add(name, (int)ToAdoType(Convert.ToString(type["TypeName"]).ToLowerInvariant(), name.ToLowerInvariant()), size,
+                    takesLength ? "max length" : (object)DBNull.Value, type["IsBestMatch"]);
             }
             return table;
         }
@@ -261,7 +269,7 @@ namespace ADODB
                 case "double": case "real": return DataTypeEnum.adDouble;
                 case "decimal": case "numeric": return DataTypeEnum.adNumeric;
                 case "char": return fullType.StartsWith("char(36)", StringComparison.Ordinal) ? DataTypeEnum.adGUID : DataTypeEnum.adChar;
-                case "uuid": return DataTypeEnum.adGUID;
+                case "guid": case "uuid": return DataTypeEnum.adGUID;
                 case "varchar": case "enum": case "set": return DataTypeEnum.adVarChar;
                 case "tinytext": case "text": case "mediumtext": case "longtext": case "json": return DataTypeEnum.adLongVarChar;
                 case "binary": return DataTypeEnum.adBinary;

@@ -29,16 +29,19 @@ namespace TSDBOptions.Tests
         internal DialogResult Answer { get; set; } = DialogResult.Yes;
         internal Action<Form> OnDialog { get; set; } = form => form.Close();
 
-        internal DialogHost(Action<DialogHost> prepareFolder = null)
+        /// <summary>Without openForm it only answers the dialogs that the test's own calls raise.</summary>
+        internal DialogHost(bool openForm = true)
         {
-            prepareFolder?.Invoke(this);
-            object reserved;
-            Form = new DBOptionsForm(Engine, "", Folder, Engine.NewEditContext(null, null, out reserved), null, true);
-            mSeen.Add(Form);
             mTimer.Tick += (sender, e) => AnswerDialogs();
             mTimer.Start();
-            Form.Show();
-            Get<TabControl>("tabControl1").SelectedIndex = 1;
+            if (openForm)
+            {
+                object reserved;
+                Form = new DBOptionsForm(Engine, "", Folder, Engine.NewEditContext(null, null, out reserved), null, true);
+                mSeen.Add(Form);
+                Form.Show();
+                Get<TabControl>("tabControl1").SelectedIndex = 1;
+            }
         }
 
         internal static string NewFolder()
@@ -105,7 +108,7 @@ namespace TSDBOptions.Tests
         public void Dispose()
         {
             mTimer.Dispose();
-            Form.Dispose();
+            Form?.Dispose();
         }
     }
 }
