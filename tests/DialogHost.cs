@@ -74,7 +74,7 @@ namespace TSDBOptions.Tests
         }
 
         /// <summary>Raises an event of a control the way user input does, through its protected On method.</summary>
-        internal static void Raise(Control control, string onMethod, EventArgs e)
+        internal static void Raise(object control, string onMethod, EventArgs e)
         {
             control.GetType().GetMethods(Members).First(m => m.Name == onMethod && m.GetParameters().Length == 1).Invoke(control, new object[] { e });
         }
