@@ -455,8 +455,8 @@ namespace TSDBOptions
 				switch (columnType)
 				{
 					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_Bstr:
-					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_VarChar:
 					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_GUID:
+					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_VarChar:
 					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_Binary:
 						columnSizeCombobox.Enabled = true;
 						columnSizeLabel.Enabled = true;
@@ -512,7 +512,7 @@ namespace TSDBOptions
 				switch (columnType)
 				{
 					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_Bstr:
-					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_VarChar:
+					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_GUID:
 					case (int)DBOptions.DBOptionsColumnTypes.DBOptionsColumnType_Binary:
 						break;
 					default:

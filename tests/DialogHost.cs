@@ -70,7 +70,12 @@ namespace TSDBOptions.Tests
 
         internal T Get<T>(string field)
         {
-            return (T)typeof(DBOptionsForm).GetField(field, Members).GetValue(Form);
+            return Field<T>(Form, field);
+        }
+
+        internal static T Field<T>(object owner, string field)
+        {
+            return (T)owner.GetType().GetField(field, Members).GetValue(owner);
         }
 
         /// <summary>Raises an event of a control the way user input does, through its protected On method.</summary>

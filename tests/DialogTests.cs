@@ -82,6 +82,10 @@ namespace TSDBOptions.Tests
                 host.Select(0);
                 host.Key(Keys.Control | Keys.C);
                 host.Key(Keys.Control | Keys.V);
+                host.Get<TextBox>("schemaName").Text = "";
+                DialogHost.Raise(host.Get<TextBox>("schemaName"), "OnValidating", new CancelEventArgs());
+                Assert.Equal("The Schema name can't be empty.", Assert.Single(host.Messages));
+                Assert.Equal("Generic Recordset", host.Get<TextBox>("schemaName").Text);
                 host.Get<TextBox>("schemaName").Text = "Results";
                 DialogHost.Raise(host.Get<TextBox>("schemaName"), "OnValidating", new CancelEventArgs());
                 host.Select(2, 1, 4);
@@ -94,7 +98,7 @@ namespace TSDBOptions.Tests
 
                 host.Select(1);
                 host.Key(Keys.Control | Keys.X);
-                Assert.StartsWith("Editing is not allowed", Assert.Single(host.Messages));
+                Assert.StartsWith("Editing is not allowed", host.Messages.Last());
                 host.Select(2);
                 host.Get<Button>("upButton").PerformClick();
                 Assert.Equal(new[] { "Generic Recordset (NI)", "Results", "Generic Insert (NI)", "<Right Click To Insert Schema>" }, NodeTexts(tree.Nodes));
@@ -114,6 +118,206 @@ namespace TSDBOptions.Tests
                 Assert.Equal("Delete the Schema 'Results'?", host.Messages.Last());
                 Assert.Equal(new[] { "Generic Recordset (NI)", "Generic Insert (NI)", "<Right Click To Insert Schema>" }, NodeTexts(tree.Nodes));
                 Assert.Equal(2, schemas.Count);
+            }
+        }
+    
+        [Fact]
+        public void ColumnControlsFollowTheTypeKeyAndStatementRules()
+        {
+            using (DialogHost host = new DialogHost())
+            {
+                host.AllowEditing(0);
+                Assert.Equal("Editing a default schema changes the schema that the reload restores.", Assert.Single(host.Messages));
+                host.Select(0, 1, 2);
+                ComboBox type = host.Get<ComboBox>("columnTypeCombobox");
+                for (int columnType = 0; columnType <= 11; columnType++)
+                {
+                    ComboboxUtility.SetComboBoxUsingItemData(type, columnType);
+                    Assert.Equal(new[] { 4, 6, 8, 9 }.Contains(columnType), host.Get<ComboBox>("columnSizeCombobox").Enabled);
+                    Assert.Equal(columnType == 6 || columnType == 7, host.Get<ComboBox>("columnFormatCombobox").Enabled);
+                }
+                ComboboxUtility.SetComboBoxUsingItemData(type, 4);
+
+                host.Select(0, 1, 0);
+                host.Get<CheckBox>("primaryKeyCheckBox").Checked = false;
+                host.Select(0, 1, 2);
+                host.Get<CheckBox>("primaryKeyCheckBox").Checked = true;
+                ComboBox keyType = host.Get<ComboBox>("columnPrimaryKeyTypeCombobox");
+                Assert.Equal(0, ComboboxUtility.GetComboBoxItemData(keyType));
+                for (int key = 0; key <= 5; key++)
+                {
+                    ComboboxUtility.SetComboBoxUsingItemData(keyType, key);
+                    Assert.Equal(key >= 2 && key <= 4, host.Get<TextBox>("columnPrimaryKeyCmdText").Enabled);
+                }
+
+                host.Select(0, 1);
+                ComboboxUtility.SetComboBoxUsingItemData(host.Get<ComboBox>("statementTypeComboBox"), 2);
+                host.Select(0, 1, 3);
+                Assert.True(host.Get<ComboBox>("columnDirectionCombobox").Enabled);
+                ComboboxUtility.SetComboBoxUsingItemData(host.Get<ComboBox>("columnDirectionCombobox"), 3);
+                host.Select(0, 1);
+                ComboboxUtility.SetComboBoxUsingItemData(host.Get<ComboBox>("statementTypeComboBox"), 1);
+                host.Select(0, 1, 3);
+                Assert.False(host.Get<ComboBox>("columnDirectionCombobox").Enabled);
+                Assert.Equal("Input", host.Get<ComboBox>("columnDirectionCombobox").Text);
+                Assert.Single(host.Messages);
+            }
+        }
+
+        [Fact]
+        public void ColumnSizeOfZeroOrTextFallsBackWithAWarning()
+        {
+            using (DialogHost host = new DialogHost())
+            {
+                host.AllowEditing(0);
+                host.Select(0, 1, 2);
+                ComboBox size = host.Get<ComboBox>("columnSizeCombobox");
+                size.Text = "0";
+                DialogHost.Raise(size, "OnValidating", new CancelEventArgs());
+                Assert.Equal("255", size.Text);
+                size.Text = "x";
+                DialogHost.Raise(size, "OnValidating", new CancelEventArgs());
+                size.Text = "100";
+                DialogHost.Raise(size, "OnValidating", new CancelEventArgs());
+
+                Assert.Equal(new[] { "The size must be greater than 0, so the default size is used.", "The size is not a number, so the default size is used." }, host.Messages.Skip(1));
+                Assert.Equal(100, host.Get<DBDialogDataUtility>("mDBDialogDataUtility").GetSchemaItem(0).Item(1).Item(2).mSize);
+            }
+        }
+
+        [Fact]
+        public void WarningMarkersShowOnTheControlsTheyConcern()
+        {
+            using (DialogHost host = new DialogHost())
+            {
+                host.Get<TabControl>("tabControl1").SelectedIndex = 0;
+                host.Get<ComboBox>("dbmsComboBox").Text = "Oracle";
+                host.Get<TabControl>("tabControl1").SelectedIndex = 1;
+                host.AllowEditing(0);
+                host.Select(0, 1, 2);
+                ComboBox type = host.Get<ComboBox>("columnTypeCombobox");
+                ComboboxUtility.SetComboBoxUsingItemData(type, 6);
+                Assert.StartsWith("Binary data to Oracle", host.Get<ErrorProvider>("binaryDataErrorProvider").GetError(type));
+
+                host.Select(0, 1);
+                TextBox expected = host.Get<TextBox>("statementExpectedProperties");
+                expected.Text = "Logging.UUT,";
+                DialogHost.Raise(expected, "OnValidating", new CancelEventArgs());
+                Assert.Equal("Enter a comma-separated list of names.", host.Get<ErrorProvider>("expectedPropertiesErrorProvider").GetError(expected));
+                expected.Text = "Logging.UUT";
+                DialogHost.Raise(expected, "OnValidating", new CancelEventArgs());
+                Assert.Equal("", host.Get<ErrorProvider>("expectedPropertiesErrorProvider").GetError(expected));
+            }
+        }
+    
+        [Fact]
+        public void PickersAndTraverseOptionsSetTheStatementFields()
+        {
+            using (DialogHost host = new DialogHost())
+            {
+                host.AllowEditing(0);
+                host.Select(0, 1);
+                host.OnDialog = form =>
+                {
+                    TreeViewDialog picker = (TreeViewDialog)form;
+                    CustomTreeView types = DialogHost.Field<CustomTreeView>(picker, "treeView1");
+                    Assert.Equal(new[] { "PassFail", "NumericLimit", "StringValue", "Action" }, NodeTexts(types.Nodes));
+                    picker.SetCheckedNodes("NumericLimit, StringValue");
+                    picker.DialogResult = DialogResult.OK;
+                };
+                host.Get<Button>("typesToLogButton").PerformClick();
+                Assert.Equal("NumericLimit,StringValue", host.Get<TextBox>("statementTypesToLog").Text);
+
+                host.OnDialog = form =>
+                {
+                    TreeViewDialog picker = (TreeViewDialog)form;
+                    Assert.Equal("Logging.UUT.Status", picker.CheckedNodes);
+                    picker.SetCheckedNodes("Logging.StepResult.TS.StepName");
+                    picker.DialogResult = DialogResult.OK;
+                };
+                host.Get<TextBox>("statementExpectedProperties").Text = "Logging.UUT.Status";
+                host.Get<Button>("expectedPropertiesButton").PerformClick();
+                Assert.Equal("Logging.UUT.Status,Logging.StepResult.TS.StepName", host.Get<TextBox>("statementExpectedProperties").Text);
+
+                host.OnDialog = form =>
+                {
+                    DialogHost.Field<CheckBox>(form, "checkSkipSubResult").Checked = true;
+                    DialogHost.Field<Button>(form, "okButton").PerformClick();
+                };
+                host.Get<Button>("traversingOptionbutton").PerformClick();
+                host.Select(0);
+                DBOptionsStatement statement = host.Get<DBDialogDataUtility>("mDBDialogDataUtility").GetSchemaItem(0).Item(1);
+                Assert.Equal(0x1E, statement.mLogOptions);
+                Assert.Equal(new[] { "NumericLimit", "StringValue" }, statement.mTypesToLog);
+                Assert.Equal(new[] { "Logging.UUT.Status", "Logging.StepResult.TS.StepName" }, statement.mExpectedProperties);
+            }
+        }
+
+        [Fact]
+        public void ApplyListsErrorsThatLeadToTheControlAndDoneSaves()
+        {
+            using (DialogHost host = new DialogHost())
+            {
+                host.OnDialog = form => { };
+                host.Get<AxExpressionEdit>("connectionStringExprEdit").Text = "\"Server=127.0.0.1\"";
+                AxExpressionEdit filter = host.Get<AxExpressionEdit>("resultFilteringExprEdit");
+                filter.Text = "Logging.UUT.Status ==";
+                host.Get<Button>("apply").PerformClick();
+
+                ErrorDisplayDialog errors = Application.OpenForms.OfType<ErrorDisplayDialog>().Single();
+                DataGridView grid = DialogHost.Field<DataGridView>(errors, "mLoggingDataGridView");
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.Equal("Result Filtering Expression", grid.Rows[0].Cells[2].Value);
+                Assert.StartsWith("Expression syntax error", (string)grid.Rows[0].Cells[3].Value);
+                Assert.False(File.Exists(Path.Combine(host.Folder, "DatabaseOptions.ini")));
+
+                DialogHost.Raise(grid, "OnCellClick", new DataGridViewCellEventArgs(4, 0));
+                Assert.Equal(0, host.Get<TabControl>("tabControl1").SelectedIndex);
+                filter.Text = "Logging.UUT.Status == \"Passed\"";
+                DialogHost.Field<Button>(errors, "mDoneButton").PerformClick();
+
+                PropertyObject options = host.Engine.NewPropertyObject(PropertyValueTypes.PropValType_Container, false, "DatabaseOptions", 0);
+                DBOptions.ReadDatabaseOptions(host.Engine, options, host.Folder);
+                Assert.Equal("Logging.UUT.Status == \"Passed\"", options.GetValString("ResultFilterExpression", 0));
+            }
+        }
+
+        [Fact]
+        public void HelpAsksForTheTopicOfThePageAndNode()
+        {
+            using (DialogHost host = new DialogHost())
+            {
+                host.Select(0, 0);
+                host.Get<Button>("helpButton").PerformClick();
+                host.Get<TabControl>("tabControl1").SelectedIndex = 0;
+                host.Get<Button>("helpButton").PerformClick();
+                Assert.Equal(new[] { 2540, 2510 }, host.Engine.HelpTopicsShown);
+            }
+        }
+
+        [Fact]
+        public void BuildAndViewDataHandTheConnectionStringOn()
+        {
+            string log = Path.Combine(DialogHost.NewFolder(), "viewer.log");
+            System.Environment.SetEnvironmentVariable("DATABASE_VIEWER_LOG", log);
+            using (DialogHost host = new DialogHost())
+            {
+                host.Get<TabControl>("tabControl1").SelectedIndex = 0;
+                host.OnDialog = form =>
+                {
+                    form.Controls.Find("connectionString", false).Single().Text = "Server=127.0.0.1;Database=\"results\"";
+                    form.DialogResult = DialogResult.OK;
+                };
+                host.Get<Button>("logOptionBuildButton").PerformClick();
+                Assert.Equal("\"Server=127.0.0.1;Database=\\\"results\\\"\"", host.Get<AxExpressionEdit>("connectionStringExprEdit").Text);
+
+                host.Get<Button>("dbViewButton").PerformClick();
+                for (int wait = 0; wait < 200 && !File.Exists(log); wait++)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
+                System.Threading.Thread.Sleep(300);
+                Assert.Equal(new[] { "/connection", "Server=127.0.0.1;Database=\"results\"", "/dbms", "MySQL", "/file", "", "/sql", "" }, File.ReadAllLines(log));
             }
         }
     }
