@@ -145,10 +145,10 @@ namespace TSDBOptions
                     if (oDBOptionsLogging.mDatabaseSchema == mSelectedNodeContext.mSelectedSchema.mName)
                     {
                         oDBOptionsLogging.mDatabaseSchema = newSchemaName;
+                        mCheckedSchemaLabel.Text = mCheckedSchemaLocalizedString + newSchemaName;
                     }
                     mSelectedNodeContext.mSelectedSchema.mName = newSchemaName;
                     mSelectedNodeContext.mSelectedSchemaNode.Text = newSchemaName;
-                    mCheckedSchemaLabel.Text = mCheckedSchemaLocalizedString + newSchemaName;
                 }
             }
         }

@@ -10,7 +10,7 @@ namespace OleDbDataLinks
         /// <summary>Shows the connection string for editing; returns the edited string, or null on Cancel.</summary>
         public static string Show(IntPtr owner, string connectionString)
         {
-            using (Form form = new Form { Text = "Data Link Properties", Width = 520, Height = 130, FormBorderStyle = FormBorderStyle.FixedDialog })
+            using (Form form = new Form { Text = "Data Link Properties", Width = 520, Height = 130, FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterParent })
             {
                 TextBox text = new TextBox { Text = connectionString, Left = 10, Top = 12, Width = 480, Name = "connectionString" };
                 Button ok = new Button { Text = "OK", Left = 334, Top = 50, DialogResult = DialogResult.OK };

@@ -74,7 +74,7 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
     public class AxExpressionEdit : UserControl
     {
         private readonly TextBox mText = new TextBox();
-        private readonly ComboBox mList = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 18, Dock = DockStyle.Right, DisplayMember = "Key" };
+        private readonly ComboBox mList = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 18, DropDownWidth = 300, Dock = DockStyle.Right, DisplayMember = "Key" };
 
         public event EventHandler Change;
 

@@ -88,6 +88,7 @@ namespace TSDBOptions.Tests
                 Assert.Equal("Generic Recordset", host.Get<TextBox>("schemaName").Text);
                 host.Get<TextBox>("schemaName").Text = "Results";
                 DialogHost.Raise(host.Get<TextBox>("schemaName"), "OnValidating", new CancelEventArgs());
+                Assert.Equal("Logged schema: Generic Recordset (NI)", host.Get<Label>("mCheckedSchemaLabel").Text);
                 host.Select(2, 1, 4);
                 host.Key(Keys.Control | Keys.N);
                 host.Get<Button>("upButton").PerformClick();
