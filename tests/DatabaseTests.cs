@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using ADODB;
 using MySqlConnector;
 using NationalInstruments.TestStand.Interop.API;
@@ -85,8 +84,7 @@ namespace TSDBOptions.Tests
         {
             Execute("DROP TABLE IF EXISTS STEP_RESULT", "DROP TABLE IF EXISTS UUT_RESULT", "CREATE TABLE STEP_RESULT (ID CHAR(36) PRIMARY KEY)");
             DBOptionsSchema schema = DefaultSchema(0);
-            string log = Path.Combine(DialogHost.NewFolder(), "viewer.log");
-            Environment.SetEnvironmentVariable("DATABASE_VIEWER_LOG", log);
+            string log = DialogHost.NewViewerLog();
             using (DialogHost host = new DialogHost(false))
             {
                 Connection connection = SQLStrings.OpenConnection(mEngine, ConnectionString);
@@ -95,12 +93,7 @@ namespace TSDBOptions.Tests
                 connection.Close();
                 Assert.Empty(host.Messages);
             }
-            for (int wait = 0; wait < 200 && !File.Exists(log); wait++)
-            {
-                Thread.Sleep(100);
-            }
-            Thread.Sleep(500);
-            string[] given = File.ReadAllLines(log);
+            string[] given = DialogHost.ReadViewerLog(log);
             Assert.Equal(new[] { "/connection", ConnectionString, "/dbms", "MySQL", "/file", "", "/sql" }, given.Take(7));
 
             Execute(string.Join("\n", given.Skip(7)).Split(';'));

@@ -51,6 +51,25 @@ namespace TSDBOptions.Tests
             return folder;
         }
 
+        /// <summary>Points the database viewer stand-in at a new log file, where it records what it is given.</summary>
+        internal static string NewViewerLog()
+        {
+            string log = Path.Combine(NewFolder(), "viewer.log");
+            Environment.SetEnvironmentVariable("DATABASE_VIEWER_LOG", log);
+            return log;
+        }
+
+        /// <summary>The lines the viewer, a separate process, wrote once it has written them.</summary>
+        internal static string[] ReadViewerLog(string log)
+        {
+            for (int wait = 0; wait < 200 && !File.Exists(log); wait++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            System.Threading.Thread.Sleep(500);
+            return File.ReadAllLines(log);
+        }
+
         private void AnswerDialogs()
         {
             foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Visible && mSeen.Add(f)).ToList())

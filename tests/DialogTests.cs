@@ -299,8 +299,7 @@ namespace TSDBOptions.Tests
         [Fact]
         public void BuildAndViewDataHandTheConnectionStringOn()
         {
-            string log = Path.Combine(DialogHost.NewFolder(), "viewer.log");
-            System.Environment.SetEnvironmentVariable("DATABASE_VIEWER_LOG", log);
+            string log = DialogHost.NewViewerLog();
             using (DialogHost host = new DialogHost())
             {
                 host.Get<TabControl>("tabControl1").SelectedIndex = 0;
@@ -313,12 +312,7 @@ namespace TSDBOptions.Tests
                 Assert.Equal("\"Server=127.0.0.1;Database=\\\"results\\\"\"", host.Get<AxExpressionEdit>("connectionStringExprEdit").Text);
 
                 host.Get<Button>("dbViewButton").PerformClick();
-                for (int wait = 0; wait < 200 && !File.Exists(log); wait++)
-                {
-                    System.Threading.Thread.Sleep(100);
-                }
-                System.Threading.Thread.Sleep(300);
-                Assert.Equal(new[] { "/connection", "Server=127.0.0.1;Database=\"results\"", "/dbms", "MySQL", "/file", "", "/sql", "" }, File.ReadAllLines(log));
+                Assert.Equal(new[] { "/connection", "Server=127.0.0.1;Database=\"results\"", "/dbms", "MySQL", "/file", "", "/sql", "" }, DialogHost.ReadViewerLog(log));
             }
         }
     }
