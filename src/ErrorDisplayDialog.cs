@@ -381,6 +381,9 @@ namespace TSDBOptions
                 if (mLoggingTabPage.Parent != tabControl1)
                     tabControl1.TabPages.Insert(0, mLoggingTabPage);
 
+                // Under Mono, removing the selected page fails or leaves a blank page, so a page
+                // that stays is selected before each removal.
+                tabControl1.SelectedTab = mLoggingTabPage;
                 if (mSchemaTabPage.Parent != null)
                     tabControl1.TabPages.Remove(mSchemaTabPage);
 
@@ -402,11 +405,13 @@ namespace TSDBOptions
                 }
                 else
                 {
+                    tabControl1.SelectedTab = mSchemaTabPage;
                     tabControl1.TabPages.Remove(mLoggingTabPage);
                 }
 
                 if (mErrorDisplayUtility.SchemaErrorDetailsList.Count == 0)
                 {
+                    tabControl1.SelectedTab = mLoggingTabPage;
                     tabControl1.TabPages.Remove(mSchemaTabPage);
                 }
                 else

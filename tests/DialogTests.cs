@@ -261,11 +261,22 @@ namespace TSDBOptions.Tests
             {
                 host.OnDialog = form => { };
                 host.Get<AxExpressionEdit>("connectionStringExprEdit").Text = "\"Server=127.0.0.1\"";
+                host.AllowEditing(0);
+                host.Select(0, 0);
+                AxExpressionEdit precondition = host.Get<AxExpressionEdit>("statementPreconditionExprEdit");
+                precondition.Text = "Step.Result ==";
+                host.Get<Button>("apply").PerformClick();
+
+                // A schema error alone: the list shows only the schema tab, and shows its page.
+                ErrorDisplayDialog errors = Application.OpenForms.OfType<ErrorDisplayDialog>().Single();
+                TabControl tabs = DialogHost.Field<TabControl>(errors, "tabControl1");
+                TabPage schemaPage = DialogHost.Field<TabPage>(errors, "mSchemaTabPage");
+                Assert.Equal(new[] { schemaPage }, tabs.TabPages.Cast<TabPage>());
+                Assert.True(schemaPage.Visible);
+
                 AxExpressionEdit filter = host.Get<AxExpressionEdit>("resultFilteringExprEdit");
                 filter.Text = "Logging.UUT.Status ==";
                 host.Get<Button>("apply").PerformClick();
-
-                ErrorDisplayDialog errors = Application.OpenForms.OfType<ErrorDisplayDialog>().Single();
                 DataGridView grid = DialogHost.Field<DataGridView>(errors, "mLoggingDataGridView");
                 Assert.Equal(1, grid.Rows.Count);
                 Assert.Equal("Result Filtering Expression", grid.Rows[0].Cells[2].Value);
@@ -275,6 +286,18 @@ namespace TSDBOptions.Tests
                 DialogHost.Raise(grid, "OnCellClick", new DataGridViewCellEventArgs(4, 0));
                 Assert.Equal(0, host.Get<TabControl>("tabControl1").SelectedIndex);
                 filter.Text = "Logging.UUT.Status == \"Passed\"";
+
+                // Fixing every error while the schema tab and its grid have the focus removes that tab.
+                tabs.SelectedTab = schemaPage;
+                DataGridView schemaGrid = DialogHost.Field<DataGridView>(errors, "mSchemaDataGridView");
+                schemaGrid.Focus();
+                DialogHost.Raise(schemaGrid, "OnCellClick", new DataGridViewCellEventArgs(6, 0));
+                Assert.Equal(1, host.Get<TabControl>("tabControl1").SelectedIndex);
+                precondition.Text = "True";
+                host.Get<Button>("apply").PerformClick();
+                Assert.Equal(new[] { DialogHost.Field<TabPage>(errors, "mLoggingTabPage") }, tabs.TabPages.Cast<TabPage>());
+                Assert.True(tabs.SelectedTab.Visible);
+                Assert.Equal(1, grid.Rows.Count);
                 DialogHost.Field<Button>(errors, "mDoneButton").PerformClick();
 
                 PropertyObject options = host.Engine.NewPropertyObject(PropertyValueTypes.PropValType_Container, false, "DatabaseOptions", 0);
