@@ -1,5 +1,5 @@
 // Stand-ins for the host's UI pieces: the expression edit control, the form localizer, the host's
-// images, its file dialog (the real WinForms dialogs) and its help call (recorded, not shown).
+// images, its file dialog (the real WinForms dialogs) and its help call (recorded and printed, not shown).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -11,12 +11,13 @@ namespace NationalInstruments.TestStand.Interop.API
 {
     public partial class Engine
     {
-        /// <summary>The help topics asked for, in order; the stand-in shows no help.</summary>
+        /// <summary>The help topics asked for, in order; the stand-in shows no help, it prints what it was asked for.</summary>
         public List<int> HelpTopicsShown { get; } = new List<int>();
 
         public void DisplayHelpTopic(int topicId, string helpFile, string reserved1, string reserved2, string reserved3, string reserved4)
         {
             HelpTopicsShown.Add(topicId);
+            Console.WriteLine("Help topic " + topicId + " (help file \"" + helpFile + "\")");
         }
 
         public bool DisplayFileDialog(string title, string buttonLabel, string initialPath, out string[] selectedPaths, out string[] absolutePaths,
