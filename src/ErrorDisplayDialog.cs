@@ -372,6 +372,12 @@ namespace TSDBOptions
             mFilterComboboxLogging.Visible = !isNoError;
             mFilterLabel.Visible = !isNoError;
 
+            // Under Mono, removing the selected page fails while it holds the focus, and a page
+            // inserted before the selected one is not shown, so no page is selected while pages
+            // come and go; then the page that was selected, or else the first, is selected again.
+            TabPage selectedTab = tabControl1.SelectedTab;
+            tabControl1.SelectedIndex = -1;
+
             //Clear the logging warning tab and use it to display "No Errors" if no errors 
             //exist in logging options 
             if (isNoError)
@@ -381,9 +387,6 @@ namespace TSDBOptions
                 if (mLoggingTabPage.Parent != tabControl1)
                     tabControl1.TabPages.Insert(0, mLoggingTabPage);
 
-                // Under Mono, removing the selected page fails or leaves a blank page, so a page
-                // that stays is selected before each removal.
-                tabControl1.SelectedTab = mLoggingTabPage;
                 if (mSchemaTabPage.Parent != null)
                     tabControl1.TabPages.Remove(mSchemaTabPage);
 
@@ -405,13 +408,11 @@ namespace TSDBOptions
                 }
                 else
                 {
-                    tabControl1.SelectedTab = mSchemaTabPage;
                     tabControl1.TabPages.Remove(mLoggingTabPage);
                 }
 
                 if (mErrorDisplayUtility.SchemaErrorDetailsList.Count == 0)
                 {
-                    tabControl1.SelectedTab = mLoggingTabPage;
                     tabControl1.TabPages.Remove(mSchemaTabPage);
                 }
                 else
@@ -423,6 +424,7 @@ namespace TSDBOptions
                     }
                 }
             }
+            tabControl1.SelectedTab = (selectedTab != null && selectedTab.Parent == tabControl1) ? selectedTab : tabControl1.TabPages[0];
 
             bool bothErrorTabExists = (loggingErrorCount != 0) && (schemaErrorCount != 0);
             mNextButton.Visible = bothErrorTabExists;

@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -267,17 +268,30 @@ namespace TSDBOptions.Tests
                 precondition.Text = "Step.Result ==";
                 host.Get<Button>("apply").PerformClick();
 
-                // A schema error alone: the list shows only the schema tab, and shows its page.
+                // The list keeps only the tabs that have rows and shows the selected one, also when
+                // the page that held the focus goes.
                 ErrorDisplayDialog errors = Application.OpenForms.OfType<ErrorDisplayDialog>().Single();
                 TabControl tabs = DialogHost.Field<TabControl>(errors, "tabControl1");
+                TabPage loggingPage = DialogHost.Field<TabPage>(errors, "mLoggingTabPage");
                 TabPage schemaPage = DialogHost.Field<TabPage>(errors, "mSchemaTabPage");
-                Assert.Equal(new[] { schemaPage }, tabs.TabPages.Cast<TabPage>());
-                Assert.True(schemaPage.Visible);
+                DataGridView grid = DialogHost.Field<DataGridView>(errors, "mLoggingDataGridView");
+                DataGridView schemaGrid = DialogHost.Field<DataGridView>(errors, "mSchemaDataGridView");
+                Action<TabPage> listsOnly = page =>
+                {
+                    Assert.Equal(new[] { page }, tabs.TabPages.Cast<TabPage>());
+                    Assert.True(page.Visible);
+                };
+                listsOnly(schemaPage);
+                schemaGrid.Focus();
+                precondition.Text = "True";
+                host.Get<Button>("apply").PerformClick();
+                listsOnly(loggingPage);
+                Assert.Equal(1, grid.Rows.Count);
 
+                precondition.Text = "Step.Result ==";
                 AxExpressionEdit filter = host.Get<AxExpressionEdit>("resultFilteringExprEdit");
                 filter.Text = "Logging.UUT.Status ==";
                 host.Get<Button>("apply").PerformClick();
-                DataGridView grid = DialogHost.Field<DataGridView>(errors, "mLoggingDataGridView");
                 Assert.Equal(1, grid.Rows.Count);
                 Assert.Equal("Result Filtering Expression", grid.Rows[0].Cells[2].Value);
                 Assert.StartsWith("Expression syntax error", (string)grid.Rows[0].Cells[3].Value);
@@ -286,18 +300,13 @@ namespace TSDBOptions.Tests
                 DialogHost.Raise(grid, "OnCellClick", new DataGridViewCellEventArgs(4, 0));
                 Assert.Equal(0, host.Get<TabControl>("tabControl1").SelectedIndex);
                 filter.Text = "Logging.UUT.Status == \"Passed\"";
-
-                // Fixing every error while the schema tab and its grid have the focus removes that tab.
                 tabs.SelectedTab = schemaPage;
-                DataGridView schemaGrid = DialogHost.Field<DataGridView>(errors, "mSchemaDataGridView");
                 schemaGrid.Focus();
                 DialogHost.Raise(schemaGrid, "OnCellClick", new DataGridViewCellEventArgs(6, 0));
                 Assert.Equal(1, host.Get<TabControl>("tabControl1").SelectedIndex);
                 precondition.Text = "True";
                 host.Get<Button>("apply").PerformClick();
-                Assert.Equal(new[] { DialogHost.Field<TabPage>(errors, "mLoggingTabPage") }, tabs.TabPages.Cast<TabPage>());
-                Assert.True(tabs.SelectedTab.Visible);
-                Assert.Equal(1, grid.Rows.Count);
+                listsOnly(loggingPage);
                 DialogHost.Field<Button>(errors, "mDoneButton").PerformClick();
 
                 PropertyObject options = host.Engine.NewPropertyObject(PropertyValueTypes.PropValType_Container, false, "DatabaseOptions", 0);
