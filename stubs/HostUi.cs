@@ -11,7 +11,7 @@ namespace NationalInstruments.TestStand.Interop.API
 {
     public partial class Engine
     {
-        /// <summary>The help topics asked for, in order; the stand-in shows no help, it prints what it was asked for.</summary>
+        /// <summary>The help topics asked for, in order; the stand-in shows no help.</summary>
         public List<int> HelpTopicsShown { get; } = new List<int>();
 
         public void DisplayHelpTopic(int topicId, string helpFile, string reserved1, string reserved2, string reserved3, string reserved4)
