@@ -11,7 +11,8 @@ namespace TSDBOptions
         // this prevents adding the same children multiple times
         internal bool childrenAdded;
 
-        internal CustomTreeNode()
+        // Public, as TreeNode.Clone creates the copy through the parameterless constructor.
+        public CustomTreeNode()
         {
             Text = "";
             this.childrenAdded = false;

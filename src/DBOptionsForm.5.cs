@@ -395,10 +395,10 @@ namespace TSDBOptions
 					}
 				}
 
-				// This indexing assumes the error names a statement; schemaNodeIndex stays -1 for
-				// an error that names only a schema.
-				CustomTreeNode selectedNode = (this.treeView.Nodes[schemaIndex].Nodes[schemaNodeIndex] as CustomTreeNode);
-				if (!selectedNode.childrenAdded)
+				// schemaNodeIndex stays -1 for an error that names only a schema; then no statement's
+				// columns are added.
+				CustomTreeNode selectedNode = (schemaNodeIndex < 0) ? null : (this.treeView.Nodes[schemaIndex].Nodes[schemaNodeIndex] as CustomTreeNode);
+				if (selectedNode != null && !selectedNode.childrenAdded)
 				{
 					this.AddColumnsInStatement(mErrorDisplayUtility.SchemaErrorDetailsList[index].Statement, selectedNode);
 				}

@@ -102,7 +102,6 @@ namespace TSDBOptions
             // mHelpButton
             // 
             this.mHelpButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.mHelpButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.mHelpButton.Location = new System.Drawing.Point(4, 245);
             this.mHelpButton.Name = "mHelpButton";
             this.mHelpButton.Size = new System.Drawing.Size(85, 23);

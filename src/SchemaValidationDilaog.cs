@@ -319,13 +319,15 @@ namespace TSDBOptions
             dbValidationErrorListView.Sort();
         }
         /// <summary>
-        /// Replaces the stored errors and rebuilds every row from the new list.
+        /// Replaces the stored errors, rebuilds every row from the new list and shows the rows of
+        /// the category chosen in the filter box.
         /// </summary>
         internal void RefreshValidationErrorsList(List<DBValidationError> errors)
         {
             mErrors = errors;
             ClearValidationErrorListView();
             PopulateValidationErrorListView();
+            errorWarningComboBox_SelectedIndexChanged(errorWarningComboBox, EventArgs.Empty);
         }
         private void schemaValDlgRevalidateButton_Click(object sender, EventArgs e)
         {

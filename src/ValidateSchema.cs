@@ -435,12 +435,16 @@ namespace TSDBOptions
                         // -1 marks a column that is not expected to be a primary key.
                         if (column.mPrimaryKeyType != -1)
                         {
-                            // move to the appropriate field in the record set
-                            rsPK.MoveFirst();
+                            // move to the appropriate field in the record set; a table without a
+                            // primary key gives an empty recordset, where MoveFirst would throw.
+                            if (!rsPK.EOF)
+                            {
+                                rsPK.MoveFirst();
+                            }
                             while (!(rsPK.EOF))
                             {
-                                // Unlike the column lookup, this comparison is case-sensitive.
-                                if (Convert.ToString(rsPK.Fields[RecordsetColumnName].Value) == columnName)
+                                // Like the column lookup, this comparison ignores case.
+                                if (Convert.ToString(rsPK.Fields[RecordsetColumnName].Value).Equals(columnName, StringComparison.OrdinalIgnoreCase))
                                 {
                                     break;
                                 }
@@ -461,9 +465,11 @@ namespace TSDBOptions
                                 AddError(ref errors, DBValidationError.ValidationMessageCategory.ValidationMessageCategory_ErrorsOnly, statement.mName, errorString);
                             }
                         }
+                        rsPK.Close();
                     }
                 }
             }            
+            rs.Close();
         }
 
         /// <summary>

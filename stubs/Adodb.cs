@@ -74,8 +74,13 @@ namespace ADODB
         public bool BOF { get { return Table.Rows.Count == 0 || Position < 0; } }
         public bool EOF { get { return Position >= Table.Rows.Count; } }
 
+        /// <summary>As in ADO, an empty recordset has no first record to move to.</summary>
         public void MoveFirst()
         {
+            if (Table.Rows.Count == 0)
+            {
+                throw new COMException("The recordset is empty, so it has no current record.", unchecked((int)0x800A0BCD));
+            }
             Position = 0;
         }
 

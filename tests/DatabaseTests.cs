@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using ADODB;
 using MySqlConnector;
 using NationalInstruments.TestStand.Interop.API;
@@ -68,7 +69,7 @@ namespace TSDBOptions.Tests
         public void ValidationReportsMissingTablesAndColumns()
         {
             Execute("DROP TABLE IF EXISTS STEP_RESULT", "DROP TABLE IF EXISTS UUT_RESULT",
-                    "CREATE TABLE STEP_RESULT (ID CHAR(36) PRIMARY KEY, UUT_RESULT CHAR(36), STEP_NAME VARCHAR(255))");
+                    "CREATE TABLE STEP_RESULT (ID CHAR(36), UUT_RESULT CHAR(36), STEP_NAME VARCHAR(10))");
 
             List<DBValidationError> errors = Validate(DefaultSchema(1));
 
@@ -77,6 +78,24 @@ namespace TSDBOptions.Tests
             DBValidationError column = Assert.Single(errors, e => e.ErrorType == DBValidationError.DBValidationErrorType.DBValidationErrorType_MissingColumn);
             Assert.Equal("STATUS", column.ObjectName);
             Assert.Equal("STEP_RESULT", column.ObjectParentName);
+            Assert.Contains(errors, e => e.ErrorMessage == "Column 'ID' is not the primary key of table 'STEP_RESULT'.");
+            Assert.Contains(errors, e => e.MessageCategory == DBValidationError.ValidationMessageCategory.ValidationMessageCategory_WarningsOnly);
+
+            // The dialog keeps showing the category chosen in its filter box when it checks again.
+            string[] shown = null;
+            using (DialogHost host = new DialogHost(false))
+            {
+                host.OnDialog = form =>
+                {
+                    DialogHost.Field<ComboBox>(form, "errorWarningComboBox").SelectedIndex = 1;
+                    DialogHost.Field<Button>(form, "schemaValDlgRevalidateButton").PerformClick();
+                    shown = ((SchemaValidationDilaog)form).ListViewMessages.Items.Cast<ListViewItem>().Select(item => item.Name).ToArray();
+                    form.Close();
+                };
+                ValidateSchema.ValidateSchemaForConnection(mEngine, ConnectionString, DefaultSchema(1), SQLStrings.DBMSTypes.DBMSTypes_MySQL, new ImageList());
+            }
+            Assert.Contains(DBValidationError.Error, shown);
+            Assert.DoesNotContain(DBValidationError.Warning, shown);
         }
 
         [Fact]

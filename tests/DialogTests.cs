@@ -120,6 +120,10 @@ namespace TSDBOptions.Tests
                 Assert.Equal("Delete the Schema 'Results'?", host.Messages.Last());
                 Assert.Equal(new[] { "Generic Recordset (NI)", "Generic Insert (NI)", "<Right Click To Insert Schema>" }, NodeTexts(tree.Nodes));
                 Assert.Equal(2, schemas.Count);
+
+                CustomTreeNode clone = (CustomTreeNode)host.Select(0).Clone();
+                Assert.Equal("Generic Recordset (NI)", clone.Text);
+                Assert.True(clone.childrenAdded);
             }
         }
     
@@ -307,6 +311,15 @@ namespace TSDBOptions.Tests
                 precondition.Text = "True";
                 host.Get<Button>("apply").PerformClick();
                 listsOnly(loggingPage);
+
+                // Help leaves the list open, and an entry that names only a schema leads to its node.
+                DialogHost.Field<Button>(errors, "mHelpButton").PerformClick();
+                Assert.Equal(DialogResult.None, errors.DialogResult);
+                Assert.Equal(2467, host.Engine.HelpTopicsShown.Last());
+                DBOptionsSchema schema = host.Get<DBDialogDataUtility>("mDBDialogDataUtility").GetSchemaItem(1);
+                host.Get<ErrorDisplayUtility>("mErrorDisplayUtility").SetSchemaError(host.Get<TextBox>("schemaName"), "Schema", schema, null, null, true, "Name");
+                host.Form.SetFocusOnControl(0, DBOptionsForm.DBOptionsTab.DBOptionsTab_Schema);
+                Assert.Same(host.Get<CustomTreeView>("treeView").Nodes[1], host.Get<CustomTreeView>("treeView").SelectedNode);
                 DialogHost.Field<Button>(errors, "mDoneButton").PerformClick();
 
                 PropertyObject options = host.Engine.NewPropertyObject(PropertyValueTypes.PropValType_Container, false, "DatabaseOptions", 0);
