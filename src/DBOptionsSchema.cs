@@ -207,7 +207,7 @@ namespace TSDBOptions
             //---------------------------------------------
             // Allow editing property
             //---------------------------------------------
-            if (mName.Contains("(NI)"))
+            if (mName.EndsWith("(NI)", StringComparison.Ordinal))
             {
                 // Installed schemas should not have an "allow editing" property in the temp file.
                 schemaPropertyObject.SetValBoolean(ALLOW_EDITING, 0, false);

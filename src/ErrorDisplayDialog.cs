@@ -230,7 +230,10 @@ namespace TSDBOptions
             string imagePath = Path.Combine(mTestStandComponentsPath, @"Icons\ArrowRight.ico");
             // The icon file is read from the TestStand common components folder; Image.FromFile
             // throws if it is missing, and the constructor does not catch that.
-            imgFix.Image = Image.FromFile(imagePath).GetThumbnailImage(20, 20, null, IntPtr.Zero);
+            using (Image icon = Image.FromFile(imagePath))
+            {
+                imgFix.Image = icon.GetThumbnailImage(20, 20, null, IntPtr.Zero);
+            }
             return imgFix;
 
 
@@ -397,7 +400,10 @@ namespace TSDBOptions
                 // just above so the row cannot be used to navigate.
                 mLoggingDataGridView.Rows.Add(data);
 
-                ((DataGridViewImageCell)mLoggingDataGridView.Rows[0].Cells[1]).Value = Image.FromFile(Path.Combine(mTestStandComponentsPath, @"Stylesheets\Icons\SeverityInformation.ico")).GetThumbnailImage(15, 15, null, IntPtr.Zero);
+                using (Image icon = Image.FromFile(Path.Combine(mTestStandComponentsPath, @"Stylesheets\Icons\SeverityInformation.ico")))
+                {
+                    ((DataGridViewImageCell)mLoggingDataGridView.Rows[0].Cells[1]).Value = icon.GetThumbnailImage(15, 15, null, IntPtr.Zero);
+                }
             }
             else
             {
@@ -453,8 +459,11 @@ namespace TSDBOptions
                 errorIconName = Path.Combine(mTestStandComponentsPath, @"Icons\Warning.ico");
             }
 
-            // A new thumbnail is loaded from disk for every row.
-            return Image.FromFile(errorIconName).GetThumbnailImage(15, 15, null, IntPtr.Zero);
+            // A new thumbnail is loaded from disk for every row; the file's image is released.
+            using (Image icon = Image.FromFile(errorIconName))
+            {
+                return icon.GetThumbnailImage(15, 15, null, IntPtr.Zero);
+            }
         }
 
         private void mNextButton_Click(object sender, EventArgs e)

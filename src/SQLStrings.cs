@@ -865,7 +865,7 @@ namespace TSDBOptions
                 }//foreach (DBOptionsStatement statement in schema)
                 if (sampleDuplicateStatements.Count > 0)
                 {
-                    conflictsWarningMessageList = PopulateConflictsWarningMessageList(engine, sampleDuplicateStatements, null, ConflictTypes.ConflictTypes_MultipleDropProcedure, dbmsType);
+                    conflictsWarningMessageList = PopulateConflictsWarningMessageList(engine, sampleDuplicateStatements, conflictsWarningMessageList, ConflictTypes.ConflictTypes_MultipleDropProcedure, dbmsType);
                 }
             }//if (countOfStatements > 0)
             return strBuildSQL;
@@ -1115,9 +1115,10 @@ namespace TSDBOptions
             string strStorePorcSQLStatement;
 
             Recordset rsTypes = null;
-            // The provider type recordset opened here is released but not closed.
+            // The provider type recordset opened here is closed once the statement is built.
             rsTypes = connection.OpenSchema(SchemaEnum.adSchemaProviderTypes);
             strStorePorcSQLStatement = BuildStoredProcSQLStatement(engine, statement, rsTypes, DBMSType);
+            rsTypes.Close();
             rsTypes = null;
             return strStorePorcSQLStatement;
         }

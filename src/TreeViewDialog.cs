@@ -163,12 +163,16 @@ namespace TSDBOptions
 
         internal void SetCheckedNodes(string types)
         {
-            // Spaces around each name are trimmed, and an empty entry matches nothing.
+            // Spaces around each name are trimmed, and an empty entry is skipped.
             string[] typesList = types.Split(',');
 
             foreach (string type in typesList)
             {
                 string node = type.Trim();
+                if (node.Length == 0)
+                {
+                    continue;
+                }
                 var selectedNode = treeView1.Nodes.Find(node, true);
                 var count = selectedNode.Count();
 
