@@ -102,12 +102,12 @@ namespace TSDBOptions
 
 		internal string InitDBOptionsLogging()
 		{
-			string luckyLumberJack = "";
+			string errorMessage = "";
 			// Without a persistent store, settings come from the options file; with one, they are
 			// read from a clone so that edits are not written to the store before saving.
 			if (mDBOptionsLoggingPersistentStorePropObj == null)
 			{
-				luckyLumberJack = DBOptionsUtility.ReadDBOptionsFromFile(mEngine, ref mDBOptionsLoggingPropObj, mFileName, mFileDirectory);
+				errorMessage = DBOptionsUtility.ReadDBOptionsFromFile(mEngine, ref mDBOptionsLoggingPropObj, mFileName, mFileDirectory);
 				mDBOptionsLogging.ReadSettings(mDBOptionsLoggingPropObj);
 			}
 			else
@@ -115,17 +115,17 @@ namespace TSDBOptions
 				PropertyObject currentPropObj = mDBOptionsLoggingPersistentStorePropObj.Clone("", 0);
 				mDBOptionsLogging.ReadSettings(currentPropObj);
 			}
-			return luckyLumberJack;
+			return errorMessage;
 		}
 		
 		internal string InitDBOptionsSchemas(ref string warningMessage)
 		{
-			string luckyLumberJack = DBOptionsUtility.ReadDBSchemasFromFile(mEngine, ref mDBOptionsSchemasPropObj, mFileName, mFileDirectory);
+			string errorMessage = DBOptionsUtility.ReadDBSchemasFromFile(mEngine, ref mDBOptionsSchemasPropObj, mFileName, mFileDirectory);
 			mDBOptionsSchemas.ReadSettings(mEngine, mDBOptionsSchemasPropObj);
 			// Renaming happens after loading so that duplicate names from the file are reported in
 			// warningMessage instead of being kept.
 			UniquifySchemaNames(ref warningMessage);
-			return luckyLumberJack;
+			return errorMessage;
 		}
 		
 		internal DBOptionsSchemas GetDBOptionsSchemas()
@@ -280,7 +280,7 @@ namespace TSDBOptions
 		private void DeleteNISchemas()
 		{
 			int realSchemaIndex = 0;
-			for (int test = 0, schemasCount = mDBOptionsSchemas.Count; test < schemasCount; test++)
+			for (int i = 0, schemasCount = mDBOptionsSchemas.Count; i < schemasCount; i++)
 			{
 				if (mDBOptionsSchemas.Item(realSchemaIndex).mName.EndsWith("(NI)", StringComparison.Ordinal))
 				{
@@ -446,10 +446,10 @@ namespace TSDBOptions
 		{
 			string uniqueSchemaName = schemaName;
 			int index = 0;
-			bool infinityCheck = false;
-			while (infinityCheck == false)
+			bool nameIsUnique = false;
+			while (nameIsUnique == false)
 			{
-				infinityCheck = true;
+				nameIsUnique = true;
 				foreach (DBOptionsSchema dbSchema in mDBOptionsSchemas)
 				{
 					// Compares by reference, because the overloaded == on these types compares
@@ -458,7 +458,7 @@ namespace TSDBOptions
 					{
 						index = index + 1;
 						uniqueSchemaName = schemaName + "(" + Convert.ToString(index) + ")";
-						infinityCheck = false;
+						nameIsUnique = false;
 					}
 				}
 			}
@@ -472,17 +472,17 @@ namespace TSDBOptions
 		{
 			int index = 0;
 			string uniqueStatementName = statementName;
-			bool infinityCheck = false;
-			while (infinityCheck == false)
+			bool nameIsUnique = false;
+			while (nameIsUnique == false)
 			{
-				infinityCheck = true;
+				nameIsUnique = true;
 				foreach (DBOptionsStatement dbStatement in selectedSchema)
 				{
 					if ((object)dbStatement != (object)selectedStatementBeforeEditing && dbStatement.mName == uniqueStatementName)
 					{
 						index = index + 1;
 						uniqueStatementName = statementName + "(" + Convert.ToString(index) + ")";
-						infinityCheck = false;
+						nameIsUnique = false;
 					}
 				}
 			}
@@ -496,17 +496,17 @@ namespace TSDBOptions
 		{
 			int index = 0;
 			string uniqueColumnName = columnName;
-			bool infinityCheck = false;
-			while (infinityCheck == false)
+			bool nameIsUnique = false;
+			while (nameIsUnique == false)
 			{
-				infinityCheck = true;
+				nameIsUnique = true;
 				foreach (DBOptionsColumn dbColumn in selectedStatement)
 				{
 					if ((object)dbColumn != (object)selectedColumnBeforeEditing && dbColumn.mName == uniqueColumnName)
 					{
 						index = index + 1;
 						uniqueColumnName = columnName + "(" + Convert.ToString(index) + ")";
-						infinityCheck = false;
+						nameIsUnique = false;
 					}
 				}
 			}

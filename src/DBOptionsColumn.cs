@@ -20,7 +20,7 @@ namespace TSDBOptions
 		private static readonly string SIZE = "Size";
 		private static readonly string FORMAT = "Format";
 		private static readonly string PRIMARY_KEY_TYPE = "PrimaryKeyType";
-		private static readonly string PRIMARY_KEY_STATEMENT_TYPE = "PrimaryKeyStatementText";
+		private static readonly string PRIMARY_KEY_STATEMENT_TEXT = "PrimaryKeyStatementText";
 		private static readonly string FOREIGN_KEY_STATEMENT_NAME = "ForeignKeyStatementName";
 
 		internal string mName;
@@ -30,7 +30,7 @@ namespace TSDBOptions
 		internal List<string> mExpectedProperties;
 		internal string mExpression;
 		internal double mSize;
-		internal string mFormatRenamed;
+		internal string mFormat;
 		internal int mPrimaryKeyType;
 		internal string mPrimaryKeyStatementText;
 		internal string mForeignKeyStatementName;
@@ -68,7 +68,7 @@ namespace TSDBOptions
 			}
 			clone.mExpression = mExpression;
 			clone.mSize = mSize;
-			clone.mFormatRenamed = mFormatRenamed;
+			clone.mFormat = mFormat;
 			clone.mPrimaryKeyType = mPrimaryKeyType;
 			clone.mPrimaryKeyStatementText = mPrimaryKeyStatementText;
 			clone.mForeignKeyStatementName = mForeignKeyStatementName;
@@ -130,22 +130,22 @@ namespace TSDBOptions
 		
 		internal void ReadSettings(PropertyObject columnPropertyObject)
 		{
-			string[] tempPreconditionExpectedProperties = null;
+			string[] tempExpectedProperties = null;
 
 			mName = columnPropertyObject.GetValString(NAME, 0);
 			mColumnType = (int)(columnPropertyObject.GetValNumber(TYPE, 0));
 			mColumnDirection = (int)(columnPropertyObject.GetValNumber(DIRECTION, 0));
 			mPrecondition = columnPropertyObject.GetValString(PRECONDITION, 0);
-			tempPreconditionExpectedProperties = (string[])(columnPropertyObject.GetValVariant(EXPECTED_PROPERTIES, 0));
+			tempExpectedProperties = (string[])(columnPropertyObject.GetValVariant(EXPECTED_PROPERTIES, 0));
 			mExpression = columnPropertyObject.GetValString(EXPRESSION, 0);
 			mSize = columnPropertyObject.GetValNumber(SIZE, 0);
-			mFormatRenamed = columnPropertyObject.GetValString(FORMAT, 0);
+			mFormat = columnPropertyObject.GetValString(FORMAT, 0);
 			mPrimaryKeyType = (int)(columnPropertyObject.GetValNumber(PRIMARY_KEY_TYPE, 0));
-			mPrimaryKeyStatementText = columnPropertyObject.GetValString(PRIMARY_KEY_STATEMENT_TYPE, 0);
+			mPrimaryKeyStatementText = columnPropertyObject.GetValString(PRIMARY_KEY_STATEMENT_TEXT, 0);
 			mForeignKeyStatementName = columnPropertyObject.GetValString(FOREIGN_KEY_STATEMENT_NAME, 0);
 			// Adds to the existing list rather than replacing it, so reading twice into one object
 			// duplicates the entries.
-			mExpectedProperties.InsertRange(mExpectedProperties.Count, tempPreconditionExpectedProperties);
+			mExpectedProperties.InsertRange(mExpectedProperties.Count, tempExpectedProperties);
 		}
 
 		/// <summary>
@@ -162,9 +162,9 @@ namespace TSDBOptions
 			columnPropertyObject.SetValVariant(EXPECTED_PROPERTIES, 0, (object)(tempExpectedProperties));
 			columnPropertyObject.SetValString(EXPRESSION, 0, mExpression);
 			columnPropertyObject.SetValNumber(SIZE, 0, mSize);
-			columnPropertyObject.SetValString(FORMAT, 0, mFormatRenamed);
+			columnPropertyObject.SetValString(FORMAT, 0, mFormat);
 			columnPropertyObject.SetValNumber(PRIMARY_KEY_TYPE, 0, mPrimaryKeyType);
-			columnPropertyObject.SetValString(PRIMARY_KEY_STATEMENT_TYPE, 0, mPrimaryKeyStatementText);
+			columnPropertyObject.SetValString(PRIMARY_KEY_STATEMENT_TEXT, 0, mPrimaryKeyStatementText);
 			columnPropertyObject.SetValString(FOREIGN_KEY_STATEMENT_NAME, 0, mForeignKeyStatementName);
 		}
 		#endregion

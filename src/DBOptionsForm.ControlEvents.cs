@@ -404,7 +404,7 @@ namespace TSDBOptions
 				}
 				if (columnFormatCombobox.Enabled)
 				{
-					mSelectedNodeContext.mSelectedColumn.mFormatRenamed = columnFormatCombobox.Text;
+					mSelectedNodeContext.mSelectedColumn.mFormat = columnFormatCombobox.Text;
 				}
 				if (columnPrimaryKeyCmdText.Enabled)
 				{
@@ -486,7 +486,7 @@ namespace TSDBOptions
 					}
 					else // Same type, Refresh if selected value is modified
 					{
-						columnFormatCombobox.Text = mSelectedNodeContext.mSelectedColumn.mFormatRenamed;
+						columnFormatCombobox.Text = mSelectedNodeContext.mSelectedColumn.mFormat;
 					}
 				}
 				else
@@ -833,14 +833,14 @@ namespace TSDBOptions
 				// validation, so the checks see what is on screen.
 				UpdateLoggingOptionsFromControls();
 				SaveControlSettingsOfSelectedNode();
-				string errorSchemaName = "";
-				int errorStatementIndex = 0;
+				string errorMessage = "";
+				int errorCount = 0;
 				ValidateLoggingOptionsAndDataLinkTab(fromErrorDialog);
-				bool schemaWarningFound = false;
-				ValidateOptionsInSchema(ref schemaWarningFound, ref errorSchemaName, ref errorStatementIndex);
+				bool usesStoredProcedure = false;
+				ValidateOptionsInSchema(ref usesStoredProcedure, ref errorMessage, ref errorCount);
 				// The on the fly foreign key warning appears only from the OK path, and only when
 				// on the fly logging is used.
-				if (!fromErrorDialog && schemaWarningFound)
+				if (!fromErrorDialog && usesStoredProcedure)
 				{
 					if (mDBDialogDataUtility.GetDBOptionsLogging().mUseOnTheFlyLogging)
 					{
@@ -851,7 +851,7 @@ namespace TSDBOptions
 				// new errors were found.
 				if (mErrorDisplayUtility.ShouldDisplayErrorDialog() || IsErrorDialogDisplayed)
 				{
-					LaunchErrorTextBox(errorSchemaName);
+					LaunchErrorTextBox(errorMessage);
 				}
 				else
 				{

@@ -179,7 +179,7 @@ namespace TSDBOptions
                 columnPrimaryKeyTypeCombobox.SelectedIndex = -1;
 
                 columnName.Text = mSelectedNodeContext.mSelectedColumn.mName;
-                columnFormatCombobox.Text = mSelectedNodeContext.mSelectedColumn.mFormatRenamed;
+                columnFormatCombobox.Text = mSelectedNodeContext.mSelectedColumn.mFormat;
 
                 ComboboxUtility.SetComboBoxUsingItemData(columnTypeCombobox, mSelectedNodeContext.mSelectedColumn.mColumnType);
 
@@ -328,16 +328,14 @@ namespace TSDBOptions
         // Update enabled state of controls on schema panel.
         private void UpdateEnabledStateOfControlsOnSchemaPanel()
         {
-            // Despite its name this holds the schema's mAllowEditing flag, not whether statements
-            // exist.
-            bool statementsExist = false;
+            bool allowEditing = false;
             bool schemaExists = false;
             bool isRightClickToInsertElement = IsRightClickToInsertElement();
             DBOptionsSchema schema = mSelectedNodeContext.mSelectedSchema;
 
             if (schema != null)
             {
-                statementsExist = schema.mAllowEditing;
+                allowEditing = schema.mAllowEditing;
             }
 
             // Any root node counts, including the insert placeholder node.
@@ -356,7 +354,7 @@ namespace TSDBOptions
 
             // Both of the atomic conditions should be true in order
             // to be able to modify the schema controls.
-            bool modifySchemaControls = (schemaExists && statementsExist);
+            bool modifySchemaControls = (schemaExists && allowEditing);
 
             schemaGroupBox.Enabled = true;
 
@@ -385,7 +383,7 @@ namespace TSDBOptions
             // Set when the selected schema node has children, which for a schema node means
             // statements or the insert placeholder.
             bool columnsCollectionEnabled = false;
-            bool schemaExists = false;
+            bool allowEditing = false;
             bool isRightClickToInsertElement = IsRightClickToInsertElement();
 
             // Defaults are used when the comboboxes have no selection, which leaves Types To Log
@@ -399,7 +397,7 @@ namespace TSDBOptions
 
             if(schema != null)
             {
-                schemaExists = schema.mAllowEditing;
+                allowEditing = schema.mAllowEditing;
             }
 
             if (schemaNode != null && schemaNode.Nodes.Count > 0)
@@ -417,7 +415,7 @@ namespace TSDBOptions
 
             // Both of the atomic conditions should be true in order
             // to be able to modify the statement controls.
-            bool enableStatementsModificationControls = (columnsCollectionEnabled && schemaExists);
+            bool enableStatementsModificationControls = (columnsCollectionEnabled && allowEditing);
 
             statementGroupbox.Enabled = true;
 
@@ -496,12 +494,12 @@ namespace TSDBOptions
         private void UpdateEnabledStateOfControlsOnColumnsPanel()
         {
             bool columnsExist = false;
-            bool schemaExists = false;
+            bool allowEditing = false;
             bool isRightClickToInsertElement = IsRightClickToInsertElement();
 
             if (mSelectedNodeContext.mSelectedSchema != null)
             {
-                schemaExists = mSelectedNodeContext.mSelectedSchema.mAllowEditing;
+                allowEditing = mSelectedNodeContext.mSelectedSchema.mAllowEditing;
             }
 
             // Columns count as present only when the statement node has children, which include
@@ -523,7 +521,7 @@ namespace TSDBOptions
 
             // Both of the atomic conditions should be true in order
             // to be able to modify the column controls.
-            bool enableColumnsModificationControls = columnsExist && schemaExists;
+            bool enableColumnsModificationControls = columnsExist && allowEditing;
 
             columnName.Enabled = enableColumnsModificationControls;
             columnNameLabel.Enabled = columnsExist;
@@ -551,7 +549,7 @@ namespace TSDBOptions
             columnExpectedPropertiesButton.Enabled = enableColumnsModificationControls;
 
             bool columnValueExpressionEnabledState = columnsExist && CanEnableColumnValueExpressionControl();
-            UpdateEnabledStateOfColumnExpression(columnValueExpressionEnabledState, (columnValueExpressionEnabledState && schemaExists)); 
+            UpdateEnabledStateOfColumnExpression(columnValueExpressionEnabledState, (columnValueExpressionEnabledState && allowEditing)); 
 
             // Update the state of the column size combobox.
             bool enableSizeCombo = (mSelectedNodeContext.mSelectedColumn.mColumnType == 4) ||
@@ -560,23 +558,23 @@ namespace TSDBOptions
                                     (mSelectedNodeContext.mSelectedColumn.mColumnType == 8);
 
             columnSizeLabel.Enabled = columnsExist && enableSizeCombo;
-            columnSizeCombobox.Enabled = columnsExist && schemaExists && enableSizeCombo;
+            columnSizeCombobox.Enabled = columnsExist && allowEditing && enableSizeCombo;
 
             // Update the state of the column format combobox.
             enableSizeCombo = (mSelectedNodeContext.mSelectedColumn.mColumnType == 7) ||
                               (mSelectedNodeContext.mSelectedColumn.mColumnType == 6);
 
             // Unlike most panels, the format label also depends on editing being allowed.
-            columnFormatLabel.Enabled = columnsExist && schemaExists && enableSizeCombo;
-            columnFormatCombobox.Enabled = columnsExist && schemaExists && enableSizeCombo; 
+            columnFormatLabel.Enabled = columnsExist && allowEditing && enableSizeCombo;
+            columnFormatCombobox.Enabled = columnsExist && allowEditing && enableSizeCombo; 
 
             // Update the state of the primarykey controls.
-            primaryKeyCheckBox.Enabled = columnsExist && schemaExists;
+            primaryKeyCheckBox.Enabled = columnsExist && allowEditing;
 
             bool primaryKeyChecked = columnsExist &&
                                      primaryKeyCheckBox.CheckState == CheckState.Checked;
 
-            UpdateEnabledStateOfPrimaryKeyTypeCombobox(primaryKeyChecked && schemaExists);
+            UpdateEnabledStateOfPrimaryKeyTypeCombobox(primaryKeyChecked && allowEditing);
 
             Int32 primaryKeyTypeSelected =
                 ComboboxUtility.GetComboBoxItemData(columnPrimaryKeyTypeCombobox);
@@ -587,15 +585,15 @@ namespace TSDBOptions
                                             primaryKeyTypeSelected == 3 || 
                                             primaryKeyTypeSelected == 4);
 
-            UpdateEnabledStateOfPrimaryCmdText(enablePrimaryKeyCmdText && schemaExists);
+            UpdateEnabledStateOfPrimaryCmdText(enablePrimaryKeyCmdText && allowEditing);
 
             // Update the state of the foreignkey controls.
-            columnForeignKeyCheckbox.Enabled = columnsExist && schemaExists;
+            columnForeignKeyCheckbox.Enabled = columnsExist && allowEditing;
 
             bool foreignKeyChecked = columnsExist && 
                                      columnForeignKeyCheckbox.CheckState == CheckState.Checked;
 
-            UpdateEnabledStateOfForeignKeyStatementCombobox(foreignKeyChecked && schemaExists);
+            UpdateEnabledStateOfForeignKeyStatementCombobox(foreignKeyChecked && allowEditing);
         }
 
         private void UpdateEnabledStateOfColumnExpression(bool enableLabel, bool enableExpressionControl)
@@ -888,22 +886,22 @@ namespace TSDBOptions
         // Add the "Right Click To Insert" entry in the tree view.
         private void AddRightClickToInsertElementNode(CustomTreeNode parentNode = null, string text = "<Right Click To Insert Schema>")
         {
-            CustomTreeNode insertColumnNode = new CustomTreeNode(text);
+            CustomTreeNode insertNode = new CustomTreeNode(text);
 
             if (parentNode == null)
             {
-                treeView.Nodes.Add(insertColumnNode);
+                treeView.Nodes.Add(insertNode);
             }
             else
             {
-                parentNode.Nodes.Add(insertColumnNode);
+                parentNode.Nodes.Add(insertNode);
             }
 
-            insertColumnNode.Tag = INSERT_TAG;
+            insertNode.Tag = INSERT_TAG;
             // childrenAdded is set so expanding never tries to load children under the
             // placeholder.
-            insertColumnNode.childrenAdded = true;
-            insertColumnNode.NodeFont = new Font(treeView.Font, FontStyle.Italic);
+            insertNode.childrenAdded = true;
+            insertNode.NodeFont = new Font(treeView.Font, FontStyle.Italic);
         }
 
         // Creates a node in the treeview.
@@ -970,23 +968,23 @@ namespace TSDBOptions
         // Populates the result filtering expression combobox with the predefined filters
         private void PopulateResultFilteringExprComboBox(NationalInstruments.TestStand.Interop.UI.Ax.AxExpressionEdit expressionEdit)
         {
-            object context = null;
+            object dontCare = null;
             // Insert "Ignore Flow Contol Steps" expression at the front of ComboBoxItems
-            string caption = mEngine.GetResourceString("DATABASEOPTIONS", EXCLUDE_FLOW_CONTROL, EXCLUDE_FLOW_CONTROL, out context);
+            string caption = mEngine.GetResourceString("DATABASEOPTIONS", EXCLUDE_FLOW_CONTROL, EXCLUDE_FLOW_CONTROL, out dontCare);
             string expression = FILTER_EXPRESSION_SKIP_FLOWCONTROL;
             // Each item is inserted at index 0, so the list ends in the reverse of this order,
             // with all results first.
             expressionEdit.ComboBoxItems.Insert(0, expression, caption, null);
 
-            caption = mEngine.GetResourceString("DATABASEOPTIONS", PASSED_DONE_ONLY, PASSED_DONE_ONLY, out context);
+            caption = mEngine.GetResourceString("DATABASEOPTIONS", PASSED_DONE_ONLY, PASSED_DONE_ONLY, out dontCare);
             expression = FILTER_EXPRESSION_PASS_DONE_ONLY;
             expressionEdit.ComboBoxItems.Insert(0, expression, caption, null);
 
-            caption = mEngine.GetResourceString("DATABASEOPTIONS", IGNORE_PASSED_DONE_SKIPPED, IGNORE_PASSED_DONE_SKIPPED, out context);
+            caption = mEngine.GetResourceString("DATABASEOPTIONS", IGNORE_PASSED_DONE_SKIPPED, IGNORE_PASSED_DONE_SKIPPED, out dontCare);
             expression = FILTER_EXPRESSION_SKIP_PASS_DONE;
             expressionEdit.ComboBoxItems.Insert(0, expression, caption, null);
 
-            caption = mEngine.GetResourceString("DATABASEOPTIONS", ALL_RESULTS, ALL_RESULTS, out context);
+            caption = mEngine.GetResourceString("DATABASEOPTIONS", ALL_RESULTS, ALL_RESULTS, out dontCare);
             expression = FILTER_EXPRESSION_ALL_RESULTS;
             expressionEdit.ComboBoxItems.Insert(0, expression, caption, null);
         }

@@ -15,10 +15,10 @@ namespace TSDBOptions
     {
         private void tabControl1_Selecting(object sender, TabControlCancelEventArgs e)
         {
-            // Index 1 is the Logging page. Edits made on the options page are pushed into the
-            // logging options before that page shows them. The statement or column controls are
-            // validated again because their rules can depend on those options.
-            if (e.TabPageIndex == 1)//Logging
+            // Edits made on the Logging Options page are pushed into the logging options before
+            // the Schemas page shows them. The statement or column controls are validated again
+            // because their rules can depend on those options.
+            if (e.TabPageIndex == (int)DBOptionsTab.DBOptionsTab_Schema)
             {
                 UpdateLoggingOptionsFromControls();
                 AddSchemaNodesIfNotadded();
@@ -192,21 +192,21 @@ namespace TSDBOptions
                 {
                     // Collapse runs of white space into a single space
                     statementTextbox.Text = Regex.Replace(statementTextbox.Text, @"\s+", " ");
-                    string newSchemaName = mDBDialogDataUtility.GetUniqueStatementName(statementTextbox.Text, mSelectedNodeContext.mSelectedSchema, mSelectedNodeContext.mSelectedStatement);
-                    if (newSchemaName != statementTextbox.Text)
+                    string newStatementName = mDBDialogDataUtility.GetUniqueStatementName(statementTextbox.Text, mSelectedNodeContext.mSelectedSchema, mSelectedNodeContext.mSelectedStatement);
+                    if (newStatementName != statementTextbox.Text)
                     {
                         string resourceName = DBOptionsUtility.Translate(mEngine, STATEMENT_TAG);
-                        string message = DBOptionsUtility.Translate(mEngine, UNIQUE_NAME_WARNING, resourceName, statementTextbox.Text, newSchemaName);
+                        string message = DBOptionsUtility.Translate(mEngine, UNIQUE_NAME_WARNING, resourceName, statementTextbox.Text, newStatementName);
                         DBOptionsUtility.ShowErrorMessageBox(mEngine, message, null, MessageBoxIcon.Warning, "", MessageBoxButtons.OK);
-                        statementTextbox.Text = newSchemaName;
+                        statementTextbox.Text = newStatementName;
                     }
 
                     //Update Foreign Key dependency  with updated Statement name,
                     // if any Foreign Key is pointing to Statement
-                    UpdateForeignKeyDependencyName(newSchemaName);
+                    UpdateForeignKeyDependencyName(newStatementName);
 
-                    mSelectedNodeContext.mSelectedStatement.mName = newSchemaName;
-                    mSelectedNodeContext.mSelectedStatementNode.Text = newSchemaName;
+                    mSelectedNodeContext.mSelectedStatement.mName = newStatementName;
+                    mSelectedNodeContext.mSelectedStatementNode.Text = newStatementName;
                 }
             }
         }
@@ -225,12 +225,12 @@ namespace TSDBOptions
                 {
                     // Collapse runs of white space into a single space
                     columnName.Text = Regex.Replace(columnName.Text, @"\s+", " ");
-                    string newSchemaName = mDBDialogDataUtility.GetUniqueColumnName(columnName.Text, mSelectedNodeContext.mSelectedStatement, mSelectedNodeContext.mSelectedColumn);
-                    if (newSchemaName != columnName.Text)
+                    string newColumnName = mDBDialogDataUtility.GetUniqueColumnName(columnName.Text, mSelectedNodeContext.mSelectedStatement, mSelectedNodeContext.mSelectedColumn);
+                    if (newColumnName != columnName.Text)
                     {
                         string resourceName = DBOptionsUtility.Translate(mEngine, COLUMN_TAG);
-                        DBOptionsUtility.ShowErrorMessageBox(mEngine, DBOptionsUtility.Translate(mEngine, UNIQUE_NAME_WARNING, resourceName, columnName.Text, newSchemaName), null, MessageBoxIcon.Warning, "", MessageBoxButtons.OK);
-                        columnName.Text = newSchemaName;
+                        DBOptionsUtility.ShowErrorMessageBox(mEngine, DBOptionsUtility.Translate(mEngine, UNIQUE_NAME_WARNING, resourceName, columnName.Text, newColumnName), null, MessageBoxIcon.Warning, "", MessageBoxButtons.OK);
+                        columnName.Text = newColumnName;
                     }
 
                     // At this point columnName.Text already holds the unique name, so the model
@@ -267,7 +267,7 @@ namespace TSDBOptions
             {
                 // Every text change is copied straight to the column, so the typed format is kept
                 // without waiting for validation.
-                mSelectedNodeContext.mSelectedColumn.mFormatRenamed = columnFormatCombobox.Text;
+                mSelectedNodeContext.mSelectedColumn.mFormat = columnFormatCombobox.Text;
             }
         }
 
@@ -301,12 +301,12 @@ namespace TSDBOptions
             int columnDirection = ComboboxUtility.GetComboBoxItemData(columnDirectionCombobox);
             // Only an input column evaluates an expression, so its label reads "Expression". Any
             // other direction is labelled "Value".
-            bool directionReturnValue = (columnDirection == (Int32)DBOptions.DBOptionsColumnDirections.DBOptionsColumnDirection_Input);
+            bool directionIsInput = (columnDirection == (Int32)DBOptions.DBOptionsColumnDirections.DBOptionsColumnDirection_Input);
 
             mSelectedNodeContext.mSelectedColumn.mColumnDirection = columnDirection;
 
             // Update the labels for Column.
-            if (!directionReturnValue)
+            if (!directionIsInput)
             {
                 columnExpressionLabel.Text = DBOptionsUtility.Translate(mEngine, VALUE);
             }

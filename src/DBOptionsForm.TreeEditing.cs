@@ -138,7 +138,7 @@ namespace TSDBOptions
         /// </summary>
         private void ColumnForeignKeyStatementName_Fill()
         {
-            object zb = null;
+            object dontCare = null;
             foreignKeyStatementCombobox.Items.Clear();
             // Statements are matched by name, so the first statement with this name is the one
             // marked as parent.
@@ -186,7 +186,7 @@ namespace TSDBOptions
                 }
                 else if (selectedStatementName == statement.mName)
                 {
-                    this.foreignKeyStatementCombobox.Items.Add(statement.mName + " (" + this.mEngine.GetResourceString("DATABASEOPTIONS", PARENT, null, out zb) + ")");
+                    this.foreignKeyStatementCombobox.Items.Add(statement.mName + " (" + this.mEngine.GetResourceString("DATABASEOPTIONS", PARENT, null, out dontCare) + ")");
                     // Later statements now go through the table checks above instead of being
                     // added outright.
                     isParentFound = true;  //Allow the next statement to be added in the combobox
@@ -262,8 +262,8 @@ namespace TSDBOptions
             }
             catch (Exception exception)
             {
-                object zb = null;
-                string resourceString = this.mEngine.GetResourceString("DATABASEOPTIONS", "DATALINK_BUILD_ERROR", "Unable to launch \"Data Link Properties\" dialog", out zb);
+                object dontCare = null;
+                string resourceString = this.mEngine.GetResourceString("DATABASEOPTIONS", "DATALINK_BUILD_ERROR", "Unable to launch \"Data Link Properties\" dialog", out dontCare);
                 DBOptionsUtility.ShowErrorMessageBox(this.mEngine, resourceString, exception, MessageBoxIcon.Hand, "", MessageBoxButtons.OK);
             }
             finally
@@ -301,8 +301,8 @@ namespace TSDBOptions
             }
             catch (Exception exception)
             {
-                object zb = null;
-                string resourceString = this.mEngine.GetResourceString("DATABASEOPTIONS", "USE_UDL_FILE_ERROR", "Unable to use UDL file", out zb);
+                object dontCare = null;
+                string resourceString = this.mEngine.GetResourceString("DATABASEOPTIONS", "USE_UDL_FILE_ERROR", "Unable to use UDL file", out dontCare);
                 DBOptionsUtility.ShowErrorMessageBox(this.mEngine, resourceString, exception, MessageBoxIcon.Hand, "", MessageBoxButtons.OK);
             }
             finally
@@ -337,8 +337,8 @@ namespace TSDBOptions
             }
             catch (Exception exception)
             {
-                object zb = null;
-                string resourceString = this.mEngine.GetResourceString("DATABASEOPTIONS", "LOAD_UDL_FILE_ERROR", "Unable to load UDL file", out zb);
+                object dontCare = null;
+                string resourceString = this.mEngine.GetResourceString("DATABASEOPTIONS", "LOAD_UDL_FILE_ERROR", "Unable to load UDL file", out dontCare);
                 DBOptionsUtility.ShowErrorMessageBox(this.mEngine, resourceString, exception, MessageBoxIcon.Hand, "", MessageBoxButtons.OK);
             }
             finally
@@ -369,8 +369,8 @@ namespace TSDBOptions
             }
             catch (Exception exception)
             {
-                object zb = null;
-                string resourceString = this.mEngine.GetResourceString("DATABASEOPTIONS", "SAVE_UDL_FILE_ERROR", "Unable to save UDL file", out zb);
+                object dontCare = null;
+                string resourceString = this.mEngine.GetResourceString("DATABASEOPTIONS", "SAVE_UDL_FILE_ERROR", "Unable to save UDL file", out dontCare);
                 DBOptionsUtility.ShowErrorMessageBox(this.mEngine, resourceString, exception, MessageBoxIcon.Hand, "", MessageBoxButtons.OK);
             }
             finally
@@ -737,25 +737,25 @@ namespace TSDBOptions
         {
             string elementInfo = "";
             string elementName = "";
-            object zb = null;
+            object dontCare = null;
             switch (nodeType)
             {
                 case NodeType.NodeType_Schema:
-                    elementInfo = this.mEngine.GetResourceString("DATABASEOPTIONS", SCHEMA_TAG, null, out zb);
+                    elementInfo = this.mEngine.GetResourceString("DATABASEOPTIONS", SCHEMA_TAG, null, out dontCare);
                     elementName = this.mSelectedNodeContext.mSelectedSchemaNode.Text ;
                     break;
                 case NodeType.NodeType_Statement:
-                    elementInfo = this.mEngine.GetResourceString("DATABASEOPTIONS", STATEMENT_TAG, null, out zb);
+                    elementInfo = this.mEngine.GetResourceString("DATABASEOPTIONS", STATEMENT_TAG, null, out dontCare);
                     elementName = this.mSelectedNodeContext.mSelectedStatementNode.Text;
                     break;
                 case NodeType.NodeType_Column:
-                    elementInfo = this.mEngine.GetResourceString("DATABASEOPTIONS", COLUMN_TAG, null, out zb);
+                    elementInfo = this.mEngine.GetResourceString("DATABASEOPTIONS", COLUMN_TAG, null, out dontCare);
                     elementName = this.mSelectedNodeContext.mSelectedColumnNode.Text;
                     break;
             }
 
-            string deleteConfirmation = this.mEngine.GetResourceString("DATABASEOPTIONS", DELETE_CONFIRMATION, DELETE_CONFIRMATION, out zb);
-            string title = this.mEngine.GetResourceString("DATABASEOPTIONS", "DATABASE_OPTIONS", "DATABASEOPTIONS", out zb);
+            string deleteConfirmation = this.mEngine.GetResourceString("DATABASEOPTIONS", DELETE_CONFIRMATION, DELETE_CONFIRMATION, out dontCare);
+            string title = this.mEngine.GetResourceString("DATABASEOPTIONS", "DATABASE_OPTIONS", "DATABASEOPTIONS", out dontCare);
             return (MessageBox.Show(deleteConfirmation.Replace("%1", elementInfo).Replace("%2", elementName),
                 title, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes);
         }
@@ -1158,7 +1158,7 @@ namespace TSDBOptions
                 return isDependencyPresent;
             }
 
-            for (int schemaIndex = lowerIndex; schemaIndex <= upperIndex; schemaIndex++)
+            for (int statementIndex = lowerIndex; statementIndex <= upperIndex; statementIndex++)
             {
                 // Stops the outer loop after the inner loop has found a dependency.
                 if (isDependencyPresent == true)
@@ -1166,7 +1166,7 @@ namespace TSDBOptions
                     break;
                 }
 
-                DBOptionsStatement statement = schema.Item(schemaIndex);
+                DBOptionsStatement statement = schema.Item(statementIndex);
                 // Pre-formed statements are skipped; their columns are not checked here.
                 if (statement != statementToCheck && statement.mStatementType != (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_Procedure)
                 {
@@ -1182,7 +1182,7 @@ namespace TSDBOptions
                                     // If another statement up to this position already names the
                                     // same table, the reference is still satisfied, so it is not
                                     // counted.
-                                    if (!IsTableLoggedForStatement(statementToCheck, schema, 0, schemaIndex, tablenameToCompare))
+                                    if (!IsTableLoggedForStatement(statementToCheck, schema, 0, statementIndex, tablenameToCompare))
                                     {
                                         isDependencyPresent = true;
                                         statementWithDependency = statement;

@@ -350,8 +350,8 @@ namespace TSDBOptions
 		internal void SetFocusOnControl(int index, DBOptionsTab tab)
 		{
 			int schemaIndex = -1;
-			int schemaNodeIndex = -1;
 			int statementIndex = -1;
+			int columnIndex = -1;
 
 			if (tab == DBOptionsTab.DBOptionsTab_Schema)
 			{
@@ -377,10 +377,10 @@ namespace TSDBOptions
 					}
 				}
 
-				CustomTreeNode schemaotel = (this.treeView.Nodes[schemaIndex] as CustomTreeNode);
-				if (!schemaotel.childrenAdded)
+				CustomTreeNode schemaNode = (this.treeView.Nodes[schemaIndex] as CustomTreeNode);
+				if (!schemaNode.childrenAdded)
 				{
-					this.AddStatementsInSchema(errorDetail.Schema, schemaotel, true);
+					this.AddStatementsInSchema(errorDetail.Schema, schemaNode, true);
 				}
 
 				if (errorDetail.Statement != null)
@@ -389,15 +389,15 @@ namespace TSDBOptions
 					{
 						if (errorDetail.Schema.Item(i).mName == errorDetail.Statement.mName)
 						{
-							schemaNodeIndex = i;
+							statementIndex = i;
 							break;
 						}
 					}
 				}
 
-				// schemaNodeIndex stays -1 for an error that names only a schema; then no statement's
+				// statementIndex stays -1 for an error that names only a schema; then no statement's
 				// columns are added.
-				CustomTreeNode selectedNode = (schemaNodeIndex < 0) ? null : (this.treeView.Nodes[schemaIndex].Nodes[schemaNodeIndex] as CustomTreeNode);
+				CustomTreeNode selectedNode = (statementIndex < 0) ? null : (this.treeView.Nodes[schemaIndex].Nodes[statementIndex] as CustomTreeNode);
 				if (selectedNode != null && !selectedNode.childrenAdded)
 				{
 					this.AddColumnsInStatement(mErrorDisplayUtility.SchemaErrorDetailsList[index].Statement, selectedNode);
@@ -409,7 +409,7 @@ namespace TSDBOptions
 					{
 						if (errorDetail.Statement.Item(i).mName == errorDetail.Column.mName)
 						{
-							statementIndex = i;
+							columnIndex = i;
 							break;
 						}
 					}
@@ -423,14 +423,14 @@ namespace TSDBOptions
 				}
 				else if (errorDetail.Statement != null && errorDetail.Column == null)
 				{
-					node = (this.treeView.Nodes[schemaIndex].Nodes[schemaNodeIndex] as CustomTreeNode);
+					node = (this.treeView.Nodes[schemaIndex].Nodes[statementIndex] as CustomTreeNode);
 					this.treeView.Nodes[schemaIndex].Expand();
 				}
 				else if (errorDetail.Column != null)
 				{
-					node = (this.treeView.Nodes[schemaIndex].Nodes[schemaNodeIndex].Nodes[statementIndex] as CustomTreeNode);
+					node = (this.treeView.Nodes[schemaIndex].Nodes[statementIndex].Nodes[columnIndex] as CustomTreeNode);
 					this.treeView.Nodes[schemaIndex].Expand();
-					this.treeView.Nodes[schemaIndex].Nodes[schemaNodeIndex].Expand();
+					this.treeView.Nodes[schemaIndex].Nodes[statementIndex].Expand();
 				}
 
 				this.treeView.SelectedNode = node;

@@ -497,10 +497,8 @@ namespace TSDBOptions
             disableDBLoggingCheckbox.Visible = isLegacyModel;
             if (!isLegacyModel)
             {
-                string s = null;
-                object v = null;
-                s = ((IEngine)mEngine).GetResourceString("DATABASEOPTIONS", "LOGGING_OPTIONS", "", out v);
-                loggingOptionsGroupbox.Text = s;
+                object dontCare = null;
+                loggingOptionsGroupbox.Text = mEngine.GetResourceString("DATABASEOPTIONS", "LOGGING_OPTIONS", "", out dontCare);
             }
         }
         private void AddSchemaNodes()

@@ -173,7 +173,7 @@ namespace TSDBOptions
             this.mBackButton.TabIndex = 3;
             this.mBackButton.Text = "BACK";
             this.mBackButton.UseVisualStyleBackColor = true;
-            this.mBackButton.Click += new System.EventHandler(this.button1_Click);
+            this.mBackButton.Click += new System.EventHandler(this.mBackButton_Click);
             // 
             // mLoggingTabPage
             // 

@@ -489,7 +489,7 @@ namespace TSDBOptions
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void mBackButton_Click(object sender, EventArgs e)
         {
             tabControl1.SelectedIndex = 0;
         }

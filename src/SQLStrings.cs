@@ -1388,14 +1388,14 @@ namespace TSDBOptions
             {
                 object pResource = null;
                 string[] tabFilenames = null;
-                string[] customData3 = null;
+                string[] fileNames = null;
                 string strLabel = engine.GetResourceString("DATABASEOPTIONS", "SAVE_SQL_FILE", "Save SQL File", out pResource);
                 string strButtonLabel = engine.GetResourceString("DATABASEOPTIONS", "OK", "Ok", out pResource);
                 string sqlFiles = engine.GetResourceString("DATABASEOPTIONS", "SQL_FILES", "SQL Files", out pResource);
                 object filterIndex = Type.Missing;
                 object directoryHistoryList = Type.Missing;
 
-                if (engine.DisplayFileDialog(strLabel, strButtonLabel, "", out tabFilenames, out customData3, 0x000004C3, SQLFileExtension, 6, sqlFiles + "|*." + SQLFileExtension + "||", Type.Missing, ref filterIndex, ref directoryHistoryList) && tabFilenames != null)
+                if (engine.DisplayFileDialog(strLabel, strButtonLabel, "", out tabFilenames, out fileNames, 0x000004C3, SQLFileExtension, 6, sqlFiles + "|*." + SQLFileExtension + "||", Type.Missing, ref filterIndex, ref directoryHistoryList) && tabFilenames != null)
                 {
                     Cursor.Current = Cursors.WaitCursor;
                     // The stored connection string is unescaped before it is opened and before it

@@ -157,14 +157,14 @@ namespace TSDBOptions
 		/// </summary>
 		private void UpdateEnabledStateControls()
 		{
-			bool builtin;
+			bool skipSubResults;
 
 			okButton.Enabled = !mReadOnly;
 
 			// While subresults are skipped, the property boxes stay disabled, so the forced checks
 			// cannot be cleared.
-			builtin = checkSkipSubResult.Checked;
-			var checkSkipBuiltinEnabled = !builtin && !mReadOnly;
+			skipSubResults = checkSkipSubResult.Checked;
+			var checkSkipBuiltinEnabled = !skipSubResults && !mReadOnly;
 
 			checkSkipResult.Enabled = !mReadOnly;
 			checkSkipSubResult.Enabled = !mReadOnly;
@@ -172,7 +172,7 @@ namespace TSDBOptions
 			checkSkipCustom.Enabled = checkSkipBuiltinEnabled;
 			checkSkipAdditional.Enabled = checkSkipBuiltinEnabled;
 
-			if (builtin)
+			if (skipSubResults)
 			{
 				checkSkipBuiltin.Checked = true;
 				checkSkipCustom.Checked = true;
