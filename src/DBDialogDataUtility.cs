@@ -398,7 +398,7 @@ namespace TSDBOptions
 			string newColumnName = "";
 			// A statement type of 0 is RecordSet, whose children are named columns; the other
 			// types name them parameters.
-			if (selectedStatement.mStatementType == 0)
+			if (selectedStatement.mStatementType == (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_RecordSet)
 			{
 				newColumnName = mEngine.GetResourceString("DATABASEOPTIONS", NEW_TAG, null, out dontCare) + "_" +
 						mEngine.GetResourceString("DATABASEOPTIONS", COLUMN_TAG, null, out dontCare);

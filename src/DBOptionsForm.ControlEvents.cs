@@ -554,7 +554,7 @@ namespace TSDBOptions
 					if (mSelectedNodeContext.mSelectedColumn != null)
 					{
 						mSelectedNodeContext.mSelectedColumn.mPrimaryKeyStatementText = "";
-						mSelectedNodeContext.mSelectedColumn.mPrimaryKeyType = -1;
+						mSelectedNodeContext.mSelectedColumn.mPrimaryKeyType = (int)DBOptions.DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_NotKey;
 					}
 				}
 				bool schemaIsEditable = mSelectedNodeContext.mSelectedSchema.mAllowEditing;

@@ -107,23 +107,22 @@ namespace TSDBOptions
             {
                 statementTextbox.Text = "";
 
-                ComboboxUtility.SetComboBoxUsingItemData(statementTypeComboBox, 0);
+                ComboboxUtility.SetComboBoxUsingItemData(statementTypeComboBox, (int)DBOptionsStatementTypes.DBOptionsStatementType_RecordSet);
                 // The default command text is written as a quoted expression, since this control
                 // holds an expression rather than raw SQL.
                 statementCmdTextExpressionEdit.Text = "\"SELECT * FROM\"";
 
-                ComboboxUtility.SetComboBoxUsingItemData(statementApplyToCombobox, 0);
+                ComboboxUtility.SetComboBoxUsingItemData(statementApplyToCombobox, (int)DBOptionsResultTypes.DBOptionsResultType_UUT);
 
                 statementTypesToLog.Text = "";
                 statementExpectedProperties.Text = "";
                 statementPreconditionExprEdit.Text = "";
 
-                // A value of -1 asks the combobox to select the item whose data is -1.
-                ComboboxUtility.SetComboBoxUsingItemData(statementCursorTypeCombobox, -1);
+                ComboboxUtility.SetComboBoxUsingItemData(statementCursorTypeCombobox, (int)DBOptionsCursorTypes.DBOptionsCursorType_Unspecified);
 
-                ComboboxUtility.SetComboBoxUsingItemData(statementCursorLocationCombobox, 1);
+                ComboboxUtility.SetComboBoxUsingItemData(statementCursorLocationCombobox, (int)DBOptionsCursorLocations.DBOptionsCursorLocation_Server);
 
-                ComboboxUtility.SetComboBoxUsingItemData(statementLockTypeCombobox, -1);
+                ComboboxUtility.SetComboBoxUsingItemData(statementLockTypeCombobox, (int)DBOptionsLockTypes.DBOptionsLockType_Unspecified);
 
                 // With no statement the error markers are cleared directly, since validation is
                 // skipped and would otherwise leave stale markers.
@@ -184,11 +183,11 @@ namespace TSDBOptions
                 ComboboxUtility.SetComboBoxUsingItemData(columnTypeCombobox, mSelectedNodeContext.mSelectedColumn.mColumnType);
 
                 // Only stored procedures support parameter directions other than input.
-                if (mSelectedNodeContext.mSelectedStatement.mStatementType != 2)
+                if (mSelectedNodeContext.mSelectedStatement.mStatementType != (int)DBOptionsStatementTypes.DBOptionsStatementType_Procedure)
                 {
                     // This writes back into the model, so opening a column under a non-procedure
-                    // statement resets its stored direction to 1.
-                    mSelectedNodeContext.mSelectedColumn.mColumnDirection = 1;
+                    // statement resets its stored direction to input.
+                    mSelectedNodeContext.mSelectedColumn.mColumnDirection = (int)DBOptionsColumnDirections.DBOptionsColumnDirection_Input;
                 }
 
                 ComboboxUtility.SetComboBoxUsingItemData(columnDirectionCombobox, mSelectedNodeContext.mSelectedColumn.mColumnDirection);
@@ -215,11 +214,11 @@ namespace TSDBOptions
                 // its previous text.
                 switch (colType)
                 {
-                    case 4:
-                    case 9:
-                    case 6:
-                    case 7:
-                    case 8:
+                    case (int)DBOptionsColumnTypes.DBOptionsColumnType_Bstr:
+                    case (int)DBOptionsColumnTypes.DBOptionsColumnType_VarChar:
+                    case (int)DBOptionsColumnTypes.DBOptionsColumnType_Binary:
+                    case (int)DBOptionsColumnTypes.DBOptionsColumnType_DateTime:
+                    case (int)DBOptionsColumnTypes.DBOptionsColumnType_GUID:
                         {
                             columnSizeCombobox.Text = colSize;
                             break;
@@ -229,8 +228,7 @@ namespace TSDBOptions
                 // The flag stays raised until the key command text is also set, so the checkbox
                 // and combobox change handlers treat these writes as loading rather than editing.
                 mPrimaryKeyCheckStateChanging = true;
-                // A primary key type of -1 means the column has no primary key.
-                if (mSelectedNodeContext.mSelectedColumn.mPrimaryKeyType != -1)
+                if (mSelectedNodeContext.mSelectedColumn.mPrimaryKeyType != (int)DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_NotKey)
                 {
                     primaryKeyCheckBox.CheckState = CheckState.Checked;
                     ComboboxUtility.SetComboBoxUsingItemData(columnPrimaryKeyTypeCombobox,
@@ -274,7 +272,7 @@ namespace TSDBOptions
             {
                 columnName.Text = "";
 
-                ComboboxUtility.SetComboBoxUsingItemData(columnTypeCombobox, 4);
+                ComboboxUtility.SetComboBoxUsingItemData(columnTypeCombobox, (int)DBOptionsColumnTypes.DBOptionsColumnType_Bstr);
 
                 columnPreconditionExprEdit.Text = "";
                 columnExpressionExprEdit.Text = "";
@@ -284,7 +282,7 @@ namespace TSDBOptions
                 columnFormatCombobox.SelectedIndex = -1;
 
                 columnPrimaryKeyTypeCombobox.SelectedIndex = -1;
-                ComboboxUtility.SetComboBoxUsingItemData(columnPrimaryKeyTypeCombobox, -1);
+                ComboboxUtility.SetComboBoxUsingItemData(columnPrimaryKeyTypeCombobox, (int)DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_NotKey);
                 columnPrimaryKeyCmdText.Text = "";
 
                 columnForeignKeyCheckbox.CheckState = CheckState.Unchecked;
@@ -535,9 +533,9 @@ namespace TSDBOptions
 
             if (mSelectedNodeContext.mSelectedStatement != null)
             {
-                // Statement type 2 is the only type that allows editing the column direction,
+                // Procedures are the only type that allows editing the column direction,
                 // matching the reset applied when the column is loaded.
-                enableDirectionStatement = (mSelectedNodeContext.mSelectedStatement.mStatementType == 2);
+                enableDirectionStatement = (mSelectedNodeContext.mSelectedStatement.mStatementType == (int)DBOptionsStatementTypes.DBOptionsStatementType_Procedure);
             }
             columnDirectionCombobox.Enabled = enableColumnsModificationControls && enableDirectionStatement;
 
@@ -552,17 +550,17 @@ namespace TSDBOptions
             UpdateEnabledStateOfColumnExpression(columnValueExpressionEnabledState, (columnValueExpressionEnabledState && allowEditing)); 
 
             // Update the state of the column size combobox.
-            bool enableSizeCombo = (mSelectedNodeContext.mSelectedColumn.mColumnType == 4) ||
-                                    (mSelectedNodeContext.mSelectedColumn.mColumnType == 9) ||
-                                    (mSelectedNodeContext.mSelectedColumn.mColumnType == 6) ||
-                                    (mSelectedNodeContext.mSelectedColumn.mColumnType == 8);
+            bool enableSizeCombo = (mSelectedNodeContext.mSelectedColumn.mColumnType == (int)DBOptionsColumnTypes.DBOptionsColumnType_Bstr) ||
+                                    (mSelectedNodeContext.mSelectedColumn.mColumnType == (int)DBOptionsColumnTypes.DBOptionsColumnType_VarChar) ||
+                                    (mSelectedNodeContext.mSelectedColumn.mColumnType == (int)DBOptionsColumnTypes.DBOptionsColumnType_Binary) ||
+                                    (mSelectedNodeContext.mSelectedColumn.mColumnType == (int)DBOptionsColumnTypes.DBOptionsColumnType_GUID);
 
             columnSizeLabel.Enabled = columnsExist && enableSizeCombo;
             columnSizeCombobox.Enabled = columnsExist && allowEditing && enableSizeCombo;
 
             // Update the state of the column format combobox.
-            enableSizeCombo = (mSelectedNodeContext.mSelectedColumn.mColumnType == 7) ||
-                              (mSelectedNodeContext.mSelectedColumn.mColumnType == 6);
+            enableSizeCombo = (mSelectedNodeContext.mSelectedColumn.mColumnType == (int)DBOptionsColumnTypes.DBOptionsColumnType_DateTime) ||
+                              (mSelectedNodeContext.mSelectedColumn.mColumnType == (int)DBOptionsColumnTypes.DBOptionsColumnType_Binary);
 
             // Unlike most panels, the format label also depends on editing being allowed.
             columnFormatLabel.Enabled = columnsExist && allowEditing && enableSizeCombo;
@@ -579,11 +577,12 @@ namespace TSDBOptions
             Int32 primaryKeyTypeSelected =
                 ComboboxUtility.GetComboBoxItemData(columnPrimaryKeyTypeCombobox);
 
-            // A command text is needed only for primary key types 2, 3 and 4.
+            // A command text is needed only for the key types that get the value from a statement
+            // or stored procedure.
             bool enablePrimaryKeyCmdText = primaryKeyChecked && 
-                                            (primaryKeyTypeSelected == 2 ||
-                                            primaryKeyTypeSelected == 3 || 
-                                            primaryKeyTypeSelected == 4);
+                                            (primaryKeyTypeSelected == (int)DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_GetValueFromStatement ||
+                                            primaryKeyTypeSelected == (int)DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_GetValueFromStoredProc || 
+                                            primaryKeyTypeSelected == (int)DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_GetValueFromStoredProcReturnValue);
 
             UpdateEnabledStateOfPrimaryCmdText(enablePrimaryKeyCmdText && allowEditing);
 

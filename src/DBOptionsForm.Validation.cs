@@ -436,11 +436,11 @@ namespace TSDBOptions
 				this.treeView.SelectedNode = node;
 				// Tab 1 holds the schema tree and tab 0 holds the logging options, as used here
 				// and in SetFocusOnControl.
-				this.SetNewFocusOnTab(1, errorDetail.ErrorControl);
+				this.SetNewFocusOnTab((int)DBOptionsTab.DBOptionsTab_Schema, errorDetail.ErrorControl);
 			}
 			else if (tab == DBOptionsTab.DBOptionsTab_Logging)
 			{
-				this.SetNewFocusOnTab(0, mErrorDisplayUtility.LoggingOptionsErrorDetailsList[index].ErrorControl);
+				this.SetNewFocusOnTab((int)DBOptionsTab.DBOptionsTab_Logging, mErrorDisplayUtility.LoggingOptionsErrorDetailsList[index].ErrorControl);
 			}
 		}
 

@@ -49,10 +49,10 @@ namespace TSDBOptions
             //---------------------------------------------
             // Default property values
             //---------------------------------------------
-            mCursorLocation = 1;
-            mCursorType = 0;
-            mStatementType = 0;
-            mResultType = 0;
+            mCursorLocation = (int)DBOptions.DBOptionsCursorLocations.DBOptionsCursorLocation_Server;
+            mCursorType = (int)DBOptions.DBOptionsCursorTypes.DBOptionsCursorType_ForwardOnly;
+            mStatementType = (int)DBOptions.DBOptionsStatementTypes.DBOptionsStatementType_RecordSet;
+            mResultType = (int)DBOptions.DBOptionsResultTypes.DBOptionsResultType_UUT;
 
             mTypesToLog = new List<string>();
             mExpectedProperties = new List<string>();

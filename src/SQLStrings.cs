@@ -645,15 +645,15 @@ namespace TSDBOptions
             bool defaultType = false;
 
             // int, integer, double and float are always defaults. varchar and longtext are
-            // defaults only for plain columns, meaning no primary key (-1) and no foreign key
+            // defaults only for plain columns, meaning no primary key and no foreign key
             // statement. char is a default only for key columns.
             if (string.Equals(typeName, "int", StringComparison.OrdinalIgnoreCase) ||
                 string.Equals(typeName, "integer", StringComparison.OrdinalIgnoreCase) ||
                 string.Equals(typeName, "double", StringComparison.OrdinalIgnoreCase) ||
                 string.Equals(typeName, "float", StringComparison.OrdinalIgnoreCase) ||
-                ((column.mPrimaryKeyType == -1) && string.IsNullOrEmpty(column.mForeignKeyStatementName) && (string.Equals(typeName, "varchar", StringComparison.OrdinalIgnoreCase)
+                ((column.mPrimaryKeyType == (int)DBOptions.DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_NotKey) && string.IsNullOrEmpty(column.mForeignKeyStatementName) && (string.Equals(typeName, "varchar", StringComparison.OrdinalIgnoreCase)
                                                                                                              || string.Equals(typeName, "longtext", StringComparison.OrdinalIgnoreCase))) ||
-                (((column.mPrimaryKeyType != -1) || !string.IsNullOrEmpty(column.mForeignKeyStatementName)) && string.Equals(typeName, "char", StringComparison.OrdinalIgnoreCase)))
+                (((column.mPrimaryKeyType != (int)DBOptions.DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_NotKey) || !string.IsNullOrEmpty(column.mForeignKeyStatementName)) && string.Equals(typeName, "char", StringComparison.OrdinalIgnoreCase)))
             {
                 defaultType = true;
             }
@@ -666,7 +666,7 @@ namespace TSDBOptions
             strTypeName = BuildColumnDataTypeSQL(engine, column, rsTypes, DBMSType);
 
             //if this is a primary key handle it...
-            if (-1 != column.mPrimaryKeyType)
+            if ((int)DBOptions.DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_NotKey != column.mPrimaryKeyType)
             {
                 //Handle DBMS specific stuff
                 switch (DBMSType)
@@ -704,7 +704,7 @@ namespace TSDBOptions
                         //Do Nothing
                         break;
                 }//switch (DBMSType)
-            }//if (-1 != column.mPrimaryKeyType) 
+            }//if ((int)DBOptions.DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_NotKey != column.mPrimaryKeyType) 
             return strTypeName;
         }
 
@@ -1130,7 +1130,7 @@ namespace TSDBOptions
             foreach (DBOptionsStatement statement in schema)
             {
                 // Every statement with this name is searched and the last match wins. Within a
-                // statement, the first key column (mPrimaryKeyType != -1) is used. An empty string
+                // statement, the first key column is used. An empty string
                 // is returned when none is found.
                 if (Name.Equals(statement.mName))
                 {
@@ -1138,7 +1138,7 @@ namespace TSDBOptions
                     for (int columnIndex = 0; columnIndex < countOfColumns; columnIndex++)
                     {
                         DBOptionsColumn column = statement.Item(columnIndex);
-                        if (-1 != column.mPrimaryKeyType)
+                        if ((int)DBOptions.DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_NotKey != column.mPrimaryKeyType)
                         {
                             strPrimaryKeyColumnName = column.mName;
                             break;// break out of for - we found the the column so there is no sense looking farther

@@ -432,8 +432,7 @@ namespace TSDBOptions
                     }
                     if (null != rsPK)
                     {
-                        // -1 marks a column that is not expected to be a primary key.
-                        if (column.mPrimaryKeyType != -1)
+                        if (column.mPrimaryKeyType != (int)DBOptions.DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_NotKey)
                         {
                             // move to the appropriate field in the record set; a table without a
                             // primary key gives an empty recordset, where MoveFirst would throw.
