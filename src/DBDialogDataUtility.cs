@@ -87,11 +87,11 @@ namespace TSDBOptions
 			// here.
 			if (mDBOptionsLoggingPropObj == null)
 			{
-				mDBOptionsLoggingPropObj = mEngine.NewPropertyObject((PropertyValueTypes)(PropertyValueTypes.PropValType_Container), false, "DatabaseOptions", 0);
+				mDBOptionsLoggingPropObj = mEngine.NewPropertyObject(PropertyValueTypes.PropValType_Container, false, "DatabaseOptions", 0);
 			}
 			if (mDBOptionsSchemasPropObj == null)
 			{
-				mDBOptionsSchemasPropObj = mEngine.NewPropertyObject((PropertyValueTypes)(PropertyValueTypes.PropValType_Container), true, "NI_DatabaseOptionsSchema", 0);
+				mDBOptionsSchemasPropObj = mEngine.NewPropertyObject(PropertyValueTypes.PropValType_Container, true, "NI_DatabaseOptionsSchema", 0);
 				// Makes the schema container an empty array of length zero, which the file reader
 				// fills in.
 				mDBOptionsSchemasPropObj.Type.ArrayDimensions.SetBoundsByStrings("[0]", "[]");
@@ -183,7 +183,7 @@ namespace TSDBOptions
 		{
 			bool importedAllSchemas = true;
 			DBOptionsForm.ImportedSchemaType importType = DBOptionsForm.ImportedSchemaType.ImportedSchemaType_Schemas;
-			PropertyObject importedPropObject = mEngine.NewPropertyObject((PropertyValueTypes)(PropertyValueTypes.PropValType_Container), true, "NI_DatabaseOptionsSchema", 0);
+			PropertyObject importedPropObject = mEngine.NewPropertyObject(PropertyValueTypes.PropValType_Container, true, "NI_DatabaseOptionsSchema", 0);
 			try
 			{
 				importedPropObject.ReadEx(filePath, "DatabaseSchemas", 0, TypeConflictHandlerTypes.ConflictHandler_Error);
@@ -209,7 +209,7 @@ namespace TSDBOptions
 			{
 				// The single-schema read needs a non-array container, so a new object replaces the
 				// array one.
-				importedPropObject = mEngine.NewPropertyObject((PropertyValueTypes)(PropertyValueTypes.PropValType_Container), false, "NI_DatabaseOptionsSchema", 0);
+				importedPropObject = mEngine.NewPropertyObject(PropertyValueTypes.PropValType_Container, false, "NI_DatabaseOptionsSchema", 0);
 				try
 				{
 					importedPropObject.ReadEx(filePath, "DatabaseSchema", 0, TypeConflictHandlerTypes.ConflictHandler_Error);
@@ -230,14 +230,14 @@ namespace TSDBOptions
 
 		internal void ExportAllSchemas(string fileName)
 		{
-			PropertyObject exportedPropObject = mEngine.NewPropertyObject((PropertyValueTypes)(PropertyValueTypes.PropValType_Container), true, "NI_DatabaseOptionsSchema", 0);
+			PropertyObject exportedPropObject = mEngine.NewPropertyObject(PropertyValueTypes.PropValType_Container, true, "NI_DatabaseOptionsSchema", 0);
 			mDBOptionsSchemas.WriteSettings(mEngine, exportedPropObject);
 			exportedPropObject.Write(fileName, "DatabaseSchemas", WRITE_FILE_OPTIONS);
 		}
 		
 		internal void ExportSelectedSchema(string fileName, DBOptionsSchema selectedSchema)
 		{
-			PropertyObject exportedPropObject = mEngine.NewPropertyObject((PropertyValueTypes)(PropertyValueTypes.PropValType_Container), false,"NI_DatabaseOptionsSchema", 0);
+			PropertyObject exportedPropObject = mEngine.NewPropertyObject(PropertyValueTypes.PropValType_Container, false,"NI_DatabaseOptionsSchema", 0);
 			selectedSchema.WriteSettings(mEngine, exportedPropObject);
 			exportedPropObject.Write(fileName, "DatabaseSchema", WRITE_FILE_OPTIONS);
 		}
@@ -249,7 +249,7 @@ namespace TSDBOptions
 		internal  bool ReloadSchemas(string schemasFileName, string schemasFileDirectory, DBOptionsUtility.SchemasVersion schemaVersion)
 		{
 			bool reloadFailed = false;
-			PropertyObject reloadPropObj = mEngine.NewPropertyObject((PropertyValueTypes)(PropertyValueTypes.PropValType_Container), true, "NI_DatabaseOptionsSchema", 0);
+			PropertyObject reloadPropObj = mEngine.NewPropertyObject(PropertyValueTypes.PropValType_Container, true, "NI_DatabaseOptionsSchema", 0);
 			DBOptionsUtility.LoadDefaultSchemasFromFile(mEngine, ref reloadPropObj, schemasFileName, schemasFileDirectory);
 			if (reloadPropObj.GetNumElements() != 0)
 			{
@@ -371,7 +371,7 @@ namespace TSDBOptions
 		{
 			DBOptionsStatement copiedStatement = (mCopiedDataAndType.Data as DBOptionsStatement).Clone();
 			string insertedStatementName = "";
-			if (copiedStatement != (DBOptionsStatement)null)
+			if (copiedStatement != null)
 			{
 				insertedStatementName = GetUniqueStatementName(copiedStatement.mName, selectedSchema);
 				copiedStatement.mName = insertedStatementName;
@@ -417,7 +417,7 @@ namespace TSDBOptions
 		{
 			DBOptionsColumn copiedColumn = (mCopiedDataAndType.Data as DBOptionsColumn).Clone();
 			string insertedColumnName = "";
-			if (copiedColumn != (DBOptionsColumn)null)
+			if (copiedColumn != null)
 			{
 				insertedColumnName = GetUniqueColumnName(copiedColumn.mName, selectedStatement);
 				copiedColumn.mName = insertedColumnName;
@@ -454,7 +454,7 @@ namespace TSDBOptions
 				{
 					// Compares by reference, because the overloaded == on these types compares
 					// field values.
-					if ((object)dbSchema != (object)selectedSchemaBeforeEditing && dbSchema.mName == uniqueSchemaName)
+					if (dbSchema != selectedSchemaBeforeEditing && dbSchema.mName == uniqueSchemaName)
 					{
 						index = index + 1;
 						uniqueSchemaName = schemaName + "(" + Convert.ToString(index) + ")";

@@ -159,7 +159,7 @@ namespace TSDBOptions
 			columnPropertyObject.SetValNumber(TYPE, 0, mColumnType);
 			columnPropertyObject.SetValNumber(DIRECTION, 0, mColumnDirection);
 			columnPropertyObject.SetValString(PRECONDITION, 0, mPrecondition);
-			columnPropertyObject.SetValVariant(EXPECTED_PROPERTIES, 0, (object)(tempExpectedProperties));
+			columnPropertyObject.SetValVariant(EXPECTED_PROPERTIES, 0, tempExpectedProperties);
 			columnPropertyObject.SetValString(EXPRESSION, 0, mExpression);
 			columnPropertyObject.SetValNumber(SIZE, 0, mSize);
 			columnPropertyObject.SetValString(FORMAT, 0, mFormat);

@@ -865,9 +865,8 @@ namespace TSDBOptions
                     statementNode.childrenAdded = true;
                     // Each item in a statement is cast to DBOptionsColumn, so a statement must
                     // yield only columns.
-                    foreach (object val in statement)
+                    foreach (DBOptionsColumn column in statement)
                     {
-                        DBOptionsColumn column = (DBOptionsColumn)val;
                         CustomTreeNode dbColumnNode = new CustomTreeNode(column.mName);
                         statementNode.Nodes.Add(dbColumnNode);
                     }
