@@ -918,7 +918,7 @@ namespace TSDBOptions
 			{
 				object outArg = null;
 				string text = mEngine.GetResourceString("DATABASEOPTIONS", EDIT_MISSING_VALUE, null, out outArg) + "\r\n";
-				string columnName = DBOptionsUtility.Translate(mEngine, "CONNECTION_STRING_CONTROL");
+				string columnName = DBOptionsUtility.Translate(mEngine, ErrorControlConstants.CONNECTION_STRING_CONTROL);
 				mErrorDisplayUtility.SetLoggingOptionsError(connectionStringExprEdit, text, columnName);
 			}
 		}

@@ -29,14 +29,14 @@ namespace TSDBOptions
 			// string error is reported, before the result filter is checked.
 			if (!EvaluateAndCheckExpression(this.connectionStringExprEdit, ref errMsg))
 			{
-				string controlString = DBOptionsUtility.Translate(mEngine, "CONNECTION_STRING_CONTROL");
+				string controlString = DBOptionsUtility.Translate(mEngine, ErrorControlConstants.CONNECTION_STRING_CONTROL);
 				this.mErrorDisplayUtility.SetLoggingOptionsError(this.connectionStringExprEdit, errMsg, controlString);
 				errMsg = "";
 			}
 
 			if (!EvaluateAndCheckExpression(this.resultFilteringExprEdit, ref errMsg))
 			{
-				string controlString = DBOptionsUtility.Translate(mEngine, "RESULT_FILTERING_EXPRESSION_CONTROL");
+				string controlString = DBOptionsUtility.Translate(mEngine, ErrorControlConstants.RESULT_FILTERING_EXPRESSION_CONTROL);
 				this.mErrorDisplayUtility.SetLoggingOptionsError(this.resultFilteringExprEdit, errMsg, controlString);
 			}
 		}
@@ -150,7 +150,7 @@ namespace TSDBOptions
 
 			if (ReadOnlyLockTypeForRecordset(schema, statement))
 			{
-				this.ConstructWarningMessageForStatement(ON_FLY_READONLY_LOCKTYPE_WARNING_ON_OK, this.statementLockTypeCombobox, "LOCK_TYPE_CONTROL", schema, statement, null, false);
+				this.ConstructWarningMessageForStatement(ON_FLY_READONLY_LOCKTYPE_WARNING_ON_OK, this.statementLockTypeCombobox, ErrorControlConstants.LOCK_TYPE_CONTROL, schema, statement, null, false);
 			}
 
 			int schemaStatementIndex = schema.IndexOf(statement);
@@ -162,7 +162,7 @@ namespace TSDBOptions
 			if (this.CheckForeignKeyDependency(schema, statement, 0, schemaStatementIndex, out dependsStatement, out dependsColumn))
 			{
 				string onForeignKeyDependency = DBOptionsUtility.Translate(mEngine, FOREIGN_KEY_DEPENDENCY_WARNING, statement.mName);
-				string controlName = DBOptionsUtility.Translate(mEngine, "FOREIGN_KEY_CONTROL");
+				string controlName = DBOptionsUtility.Translate(mEngine, ErrorControlConstants.FOREIGN_KEY_CONTROL);
 				this.mErrorDisplayUtility.SetSchemaError(this.foreignKeyStatementCombobox, onForeignKeyDependency, schema, dependsStatement, dependsColumn, false, controlName);
 			}
 
@@ -172,7 +172,7 @@ namespace TSDBOptions
 			if (!DBOptionsUtility.isInputStringValid(mEngine, DBOptionsUtility.TrimAndAppendFromList(expProperties)))
 			{
 				this.ConstructWarningMessageForStatement(EXPECTED_PROPERTIES_INVALID, this.statementExpectedProperties, 
-					"EXPECTED_PROPERTIES_CONTROL", schema, statement, null, true);
+					ErrorControlConstants.EXPECTED_PROPERTIES_CONTROL, schema, statement, null, true);
 			}
 
 			List<string> stmtTypesToLog;
@@ -181,7 +181,7 @@ namespace TSDBOptions
 			if (!DBOptionsUtility.isInputStringValid(mEngine, DBOptionsUtility.TrimAndAppendFromList(stmtTypesToLog)))
 			{
 				this.ConstructWarningMessageForStatement(STATEMENT_TYPES_TO_LOG_INVALID, this.statementTypesToLog, 
-					"TYPES_TO_LOG_CONTROL", schema, statement, null, true);
+					ErrorControlConstants.TYPES_TO_LOG_CONTROL, schema, statement, null, true);
 			}
 		}
 
@@ -273,7 +273,7 @@ namespace TSDBOptions
 
 				if (CheckBinaryColumnData(column))
 				{
-					this.ConstructWarningMessageForStatement(ORACLE_BINARY_DATA_LOGGING_WARNING, this.columnTypeCombobox, "TYPE_CONTROL", schema, statement, column, false);
+					this.ConstructWarningMessageForStatement(ORACLE_BINARY_DATA_LOGGING_WARNING, this.columnTypeCombobox, ErrorControlConstants.TYPE_CONTROL, schema, statement, column, false);
 				}
 
 				List<string> expProperties;
@@ -282,12 +282,12 @@ namespace TSDBOptions
 				if (!DBOptionsUtility.isInputStringValid(mEngine, DBOptionsUtility.TrimAndAppendFromList(expProperties)))
 				{
 					this.ConstructWarningMessageForStatement(EXPECTED_PROPERTIES_INVALID, this.columnExpectedProperties, 
-						"EXPECTED_PROPERTIES_CONTROL", schema, statement, column, true);
+						ErrorControlConstants.EXPECTED_PROPERTIES_CONTROL, schema, statement, column, true);
 				}
 
 				if (!string.IsNullOrEmpty(column.mForeignKeyStatementName) && (!this.CheckIfForeignKeyStatementFound(column, schema)))
 				{
-					this.ConstructWarningMessageForStatement(FOREIGN_KEY_STATEMENT_NOT_FOUND, this.foreignKeyStatementCombobox, "FOREIGN_KEY_CONTROL", 
+					this.ConstructWarningMessageForStatement(FOREIGN_KEY_STATEMENT_NOT_FOUND, this.foreignKeyStatementCombobox, ErrorControlConstants.FOREIGN_KEY_CONTROL, 
 						schema, statement, column, false);
 				}
 			}

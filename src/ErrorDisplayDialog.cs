@@ -100,12 +100,12 @@ namespace TSDBOptions
 
         private void StoreDisplayStrings()
         {
-            mErrorsAndWarnings = DBOptionsUtility.Translate(mEngine,"ERRORS_AND_WARNINGS");
-            mErrors = DBOptionsUtility.Translate(mEngine,"ERRORS_ONLY");
-            mWarnings = DBOptionsUtility.Translate(mEngine, "WARNINGS_ONLY");
-            mInfoMessage = DBOptionsUtility.Translate(mEngine, "INFORMATION_MESSAGE");
-            mLoggingOptionsTab = DBOptionsUtility.Translate(mEngine, "LOGGING_OPTIONS");
-            mFix = DBOptionsUtility.Translate(mEngine, "FIX_COLUMN");
+            mErrorsAndWarnings = DBOptionsUtility.Translate(mEngine,ErrorControlConstants.ERRORS_AND_WARNINGS);
+            mErrors = DBOptionsUtility.Translate(mEngine,ErrorControlConstants.ERRORS_ONLY);
+            mWarnings = DBOptionsUtility.Translate(mEngine, ErrorControlConstants.WARNINGS_ONLY);
+            mInfoMessage = DBOptionsUtility.Translate(mEngine, ErrorControlConstants.INFORMATION_MESSAGE);
+            mLoggingOptionsTab = DBOptionsUtility.Translate(mEngine, ErrorControlConstants.LOGGING_OPTIONS);
+            mFix = DBOptionsUtility.Translate(mEngine, ErrorControlConstants.FIX_COLUMN);
             mTestStandComponentsPath = mEngine.GetTestStandPath(TestStandPaths.TestStandPaths_CommonComponentsDir);
         }
         /*
@@ -142,11 +142,11 @@ namespace TSDBOptions
             mLoggingDataGridView.Columns.Add(imgErrorOrWarning);
 
             //GUIElement
-            string controlColumnName = DBOptionsUtility.Translate(this.mEngine, "CONTROL_COLUMN");
+            string controlColumnName = DBOptionsUtility.Translate(this.mEngine, ErrorControlConstants.CONTROL_COLUMN);
             AddColumnsToGridView(controlColumnName, mLoggingDataGridView);
 
             //Description
-            string descColumnName = DBOptionsUtility.Translate(this.mEngine, "DESCRIPTION_COLUMN");
+            string descColumnName = DBOptionsUtility.Translate(this.mEngine, ErrorControlConstants.DESCRIPTION_COLUMN);
             AddColumnsToGridView(descColumnName, mLoggingDataGridView);
 
             //Fix
@@ -170,19 +170,19 @@ namespace TSDBOptions
             mSchemaDataGridView.Columns.Add(imgErrorOrWarning);
 
             //Statement
-            string statementColumnName = DBOptionsUtility.Translate(mEngine, "STATEMENT_COLUMN");
+            string statementColumnName = DBOptionsUtility.Translate(mEngine, ErrorControlConstants.STATEMENT_COLUMN);
             AddColumnsToGridView(statementColumnName, mSchemaDataGridView);
 
             //Column
-            string columnName = DBOptionsUtility.Translate(mEngine, "COLUMN_COLUMN");
+            string columnName = DBOptionsUtility.Translate(mEngine, ErrorControlConstants.COLUMN_COLUMN);
             AddColumnsToGridView(columnName, mSchemaDataGridView);
 
             //GUIElement
-            string controlColumnName = DBOptionsUtility.Translate(mEngine, "CONTROL_COLUMN");
+            string controlColumnName = DBOptionsUtility.Translate(mEngine, ErrorControlConstants.CONTROL_COLUMN);
             AddColumnsToGridView(controlColumnName, mSchemaDataGridView);
 
             //Description
-            string descColumnName = DBOptionsUtility.Translate(mEngine, "DESCRIPTION_COLUMN");
+            string descColumnName = DBOptionsUtility.Translate(mEngine, ErrorControlConstants.DESCRIPTION_COLUMN);
             AddColumnsToGridView(descColumnName, mSchemaDataGridView);
 
             //Fix
@@ -227,7 +227,7 @@ namespace TSDBOptions
             imgFix.Resizable = DataGridViewTriState.False;
             imgFix.HeaderText = fixColumnName;
             imgFix.AutoSizeMode = DataGridViewAutoSizeColumnMode.ColumnHeader;
-            string imagePath = Path.Combine(mTestStandComponentsPath, @"Icons\ArrowRight.ico");
+            string imagePath = Path.Combine(mTestStandComponentsPath, ErrorControlConstants.FIX_ICON_PATH);
             // The icon file is read from the TestStand common components folder; Image.FromFile
             // throws if it is missing, and the constructor does not catch that.
             using (Image icon = Image.FromFile(imagePath))
@@ -400,7 +400,7 @@ namespace TSDBOptions
                 // just above so the row cannot be used to navigate.
                 mLoggingDataGridView.Rows.Add(data);
 
-                using (Image icon = Image.FromFile(Path.Combine(mTestStandComponentsPath, @"Stylesheets\Icons\SeverityInformation.ico")))
+                using (Image icon = Image.FromFile(Path.Combine(mTestStandComponentsPath, ErrorControlConstants.INFO_ICON_PATH)))
                 {
                     ((DataGridViewImageCell)mLoggingDataGridView.Rows[0].Cells[1]).Value = icon.GetThumbnailImage(15, 15, null, IntPtr.Zero);
                 }
@@ -452,11 +452,11 @@ namespace TSDBOptions
             string errorIconName = "";
             if (isError)
             {
-                errorIconName = Path.Combine(mTestStandComponentsPath, @"Icons\Error.ico");
+                errorIconName = Path.Combine(mTestStandComponentsPath, ErrorControlConstants.ERROR_ICON_PATH);
             }
             else
             {
-                errorIconName = Path.Combine(mTestStandComponentsPath, @"Icons\Warning.ico");
+                errorIconName = Path.Combine(mTestStandComponentsPath, ErrorControlConstants.WARNING_ICON_PATH);
             }
 
             // A new thumbnail is loaded from disk for every row; the file's image is released.
