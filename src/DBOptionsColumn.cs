@@ -153,8 +153,7 @@ namespace TSDBOptions
 		/// </summary>
 		internal void WriteSettings(PropertyObject columnPropertyObject)
 		{
-			string[] tempExpectedProperties = null;
-			tempExpectedProperties = mExpectedProperties.ToArray();
+			string[] tempExpectedProperties = mExpectedProperties.ToArray();
 			columnPropertyObject.SetValString(NAME, 0, mName);
 			columnPropertyObject.SetValNumber(TYPE, 0, mColumnType);
 			columnPropertyObject.SetValNumber(DIRECTION, 0, mColumnDirection);

@@ -166,19 +166,13 @@ namespace TSDBOptions
 				this.mErrorDisplayUtility.SetSchemaError(this.foreignKeyStatementCombobox, onForeignKeyDependency, schema, dependsStatement, dependsColumn, false, controlName);
 			}
 
-			List<string> expProperties;
-			expProperties = statement.mExpectedProperties;
-
-			if (!DBOptionsUtility.isInputStringValid(mEngine, DBOptionsUtility.TrimAndAppendFromList(expProperties)))
+			if (!DBOptionsUtility.isInputStringValid(mEngine, DBOptionsUtility.TrimAndAppendFromList(statement.mExpectedProperties)))
 			{
 				this.ConstructWarningMessageForStatement(EXPECTED_PROPERTIES_INVALID, this.statementExpectedProperties, 
 					ErrorControlConstants.EXPECTED_PROPERTIES_CONTROL, schema, statement, null, true);
 			}
 
-			List<string> stmtTypesToLog;
-			stmtTypesToLog = statement.mTypesToLog;
-
-			if (!DBOptionsUtility.isInputStringValid(mEngine, DBOptionsUtility.TrimAndAppendFromList(stmtTypesToLog)))
+			if (!DBOptionsUtility.isInputStringValid(mEngine, DBOptionsUtility.TrimAndAppendFromList(statement.mTypesToLog)))
 			{
 				this.ConstructWarningMessageForStatement(STATEMENT_TYPES_TO_LOG_INVALID, this.statementTypesToLog, 
 					ErrorControlConstants.TYPES_TO_LOG_CONTROL, schema, statement, null, true);
@@ -276,10 +270,7 @@ namespace TSDBOptions
 					this.ConstructWarningMessageForStatement(ORACLE_BINARY_DATA_LOGGING_WARNING, this.columnTypeCombobox, ErrorControlConstants.TYPE_CONTROL, schema, statement, column, false);
 				}
 
-				List<string> expProperties;
-				expProperties = column.mExpectedProperties;
-
-				if (!DBOptionsUtility.isInputStringValid(mEngine, DBOptionsUtility.TrimAndAppendFromList(expProperties)))
+				if (!DBOptionsUtility.isInputStringValid(mEngine, DBOptionsUtility.TrimAndAppendFromList(column.mExpectedProperties)))
 				{
 					this.ConstructWarningMessageForStatement(EXPECTED_PROPERTIES_INVALID, this.columnExpectedProperties, 
 						ErrorControlConstants.EXPECTED_PROPERTIES_CONTROL, schema, statement, column, true);
@@ -493,8 +484,7 @@ namespace TSDBOptions
 
 			if (!EvaluateExpression(expression, ref evaluationError))
 			{
-				string nodeErrorText = null;
-				nodeErrorText = DBOptionsUtility.Translate(mEngine, resourceString);
+				string nodeErrorText = DBOptionsUtility.Translate(mEngine, resourceString);
 
 				this.mErrorDisplayUtility.SetSchemaError(expressionEdit, evaluationError, schema, statement, column, true, nodeErrorText);
 			}

@@ -309,11 +309,8 @@ namespace TSDBOptions
         {
             PropertyObject columnPropertyObject = null;
 
-            string[] typesToLog = null;
-            string[] expectedProperties = null;
-
-            typesToLog = mTypesToLog.ToArray();
-            expectedProperties = mExpectedProperties.ToArray();
+            string[] typesToLog = mTypesToLog.ToArray();
+            string[] expectedProperties = mExpectedProperties.ToArray();
 
             statementPropertyObject.SetValString(NAME, 0, mName);
             statementPropertyObject.SetValNumber(STATEMENT_TYPE, 0, mStatementType);

@@ -499,9 +499,7 @@ namespace TSDBOptions
             //Navigate only when user click on Fix column
             if (e.RowIndex >= 0 && e.ColumnIndex == (int)SchemaDataView.SchemaDataView_Fix)
             {
-                int selectedRowIndex;
-
-                selectedRowIndex = Convert.ToInt32(mSchemaDataGridView.Rows[e.RowIndex].Cells[(int)SchemaDataView.SchemaDataView_Order].Value);
+                int selectedRowIndex = Convert.ToInt32(mSchemaDataGridView.Rows[e.RowIndex].Cells[(int)SchemaDataView.SchemaDataView_Order].Value);
                 mParentForm.SetFocusOnControl(selectedRowIndex, DBOptionsTab.DBOptionsTab_Schema);
             }
         }

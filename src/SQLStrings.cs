@@ -662,8 +662,7 @@ namespace TSDBOptions
 
         internal static string BuildColumnDefSQL(Engine engine, DBOptionsColumn column, string tableName, Recordset rsTypes, DBMSTypes DBMSType)
         {
-            string strTypeName = null;
-            strTypeName = BuildColumnDataTypeSQL(engine, column, rsTypes, DBMSType);
+            string strTypeName = BuildColumnDataTypeSQL(engine, column, rsTypes, DBMSType);
 
             //if this is a primary key handle it...
             if ((int)DBOptions.DBOptionsPrimaryKeyTypes.DBOptionsPrimaryKeyType_NotKey != column.mPrimaryKeyType)
@@ -735,11 +734,9 @@ namespace TSDBOptions
         internal static string BuildTableSQLStatement(Engine engine, DBOptionsSchema schema, DBOptionsStatement statement, Connection connection, DBMSTypes dbmsType)
         {
             string sqlString;
-            Recordset rsTypes = null;
-
             // The provider type list is opened for each table and closed after the column
             // definitions are built. It is needed only to choose the data types.
-            rsTypes = connection.OpenSchema(SchemaEnum.adSchemaProviderTypes);
+            Recordset rsTypes = connection.OpenSchema(SchemaEnum.adSchemaProviderTypes);
             sqlString = SQLCreateTable + EncapsulateNameToAllowSpaces(statement.TableName, dbmsType) + " (" + Environment.NewLine;
 
             for (int index = 0; index < statement.Count; index++)
@@ -1114,9 +1111,8 @@ namespace TSDBOptions
         {
             string strStorePorcSQLStatement;
 
-            Recordset rsTypes = null;
             // The provider type recordset opened here is closed once the statement is built.
-            rsTypes = connection.OpenSchema(SchemaEnum.adSchemaProviderTypes);
+            Recordset rsTypes = connection.OpenSchema(SchemaEnum.adSchemaProviderTypes);
             strStorePorcSQLStatement = BuildStoredProcSQLStatement(engine, statement, rsTypes, DBMSType);
             rsTypes.Close();
             rsTypes = null;
