@@ -142,24 +142,24 @@ namespace TSDBOptions
 
 		private void MoveColumn(bool up)
 		{
-			int currentIndex = mSelectedNodeContext.RecentlySelectedNode.Index;
-			int workIndex = -1;
+			int selectedNodeIndex = mSelectedNodeContext.RecentlySelectedNode.Index;
+			int escapingNodeIndex = -1;
 
 			if (up)
 			{
-				workIndex = currentIndex - 1;
+				escapingNodeIndex = selectedNodeIndex - 1;
 				// Both branches pass the lower index of the two adjacent positions being swapped,
-				// so moving up passes currentIndex - 1 and moving down passes currentIndex.
-				mDBDialogDataUtility.MoveColumn(currentIndex - 1, mSelectedNodeContext.mSelectedStatement);
+				// so moving up passes selectedNodeIndex - 1 and moving down passes selectedNodeIndex.
+				mDBDialogDataUtility.MoveColumn(selectedNodeIndex - 1, mSelectedNodeContext.mSelectedStatement);
 			}
 			else
 			{
-				workIndex = currentIndex + 1;
-				mDBDialogDataUtility.MoveColumn(currentIndex, mSelectedNodeContext.mSelectedStatement);
+				escapingNodeIndex = selectedNodeIndex + 1;
+				mDBDialogDataUtility.MoveColumn(selectedNodeIndex, mSelectedNodeContext.mSelectedStatement);
 			}
 
 			// The tree node is moved to match the data, so both orders stay the same.
-			MoveNode(workIndex, mSelectedNodeContext.mSelectedStatementNode.Nodes);
+			MoveNode(escapingNodeIndex, mSelectedNodeContext.mSelectedStatementNode.Nodes);
 		}
 		private void UpdateEnabledStateOfUpAndDownButtons(int nodeCount)
 		{
